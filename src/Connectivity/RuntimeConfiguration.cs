@@ -98,7 +98,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
             object configurationFile = new BStrWrapper(String.Empty);
             try
             {
-                IDBRTServiceDataWrapper.NativeMethods.GetServiceData(ref autoConnect, ref autoTrace, ref time, ref configurationFile);
+                Utilities.IDBRTServiceDataWrapper.NativeMethods.GetServiceData(ref autoConnect, ref autoTrace, ref time, ref configurationFile);
                 this.AutomaticConnectcheckBox.Checked = autoConnect;
                 this.AutoActivateTraceCheckBox.Checked = autoTrace;
                 this.ConfigurationFileTextBox.Text = configurationFile.ToString();

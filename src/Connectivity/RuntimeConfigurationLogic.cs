@@ -161,7 +161,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
                 }
                 
                 rtConfigDoc.Save(filePath);
-                IDBRTServiceDataWrapper.NativeMethods.SetServiceData(isAutoConnect, isAutoTrace, Convert.ToInt32(time, CultureInfo.CreateSpecificCulture("en-US")), new BStrWrapper(opentTextBoxFileName));
+                Utilities.IDBRTServiceDataWrapper.NativeMethods.SetServiceData(isAutoConnect, isAutoTrace, Convert.ToInt32(time, CultureInfo.CreateSpecificCulture("en-US")), new BStrWrapper(opentTextBoxFileName));
             }
             catch
             {

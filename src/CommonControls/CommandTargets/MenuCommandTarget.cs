@@ -2,15 +2,13 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommandTargets
 {
     using Siemens.Automation.CommonServices;
     using Siemens.Automation.ObjectFrame;
-    using Siemens.Automation.Service;
-    using Siemens.Automation.UI.CommandForwarding;
     using Siemens.Welrator.Hmi.WinCCIDB.Common;
     using Siemens.Welrator.Hmi.WinCCIDB.CommonControls;
     using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common;
     using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData;
-    using Siemens.Welrator.Hmi.WinCCIDB.IDBConnectService;
-    using Siemens.Welrator.Hmi.WinCCIDB.IDBService;
     using Siemens.Welrator.Hmi.WinCCIDB.Utilities;
+    using Siemens.Welrator.Hmi.WinCCIDB.Views;
+    using Siemens.Automation.FrameApplication;
     using System;
 
     /// <summary>
@@ -273,6 +271,135 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommandTargets
 
             }//switch
             return true;
+        }
+
+        /// <summary>
+        /// Carries out the commands this target is responsible for
+        /// </summary>
+        /// <param name="command">the command</param>
+        /// <returns>Success, or Fail when the command did not run</returns>
+        public override CommandResult Execute(ICommand command)
+        {
+            if (command == null)
+            {
+                throw new ArgumentNullException("command");
+            }
+
+            ApplicationLogic logic = ApplicationLogic.SingletonInstance;
+            ICoreObject node = logic.GetSelectedCoreObject(command);
+            bool done = true;
+
+            switch (command.CommandID)
+            {
+                case Commands.CommandID.ProjectMenu_New:
+                    logic.CreateNewProject(WorkingContext);
+                    break;
+                case Commands.CommandID.ProjectMenu_Open:
+                    done = logic.OpenProject(WorkingContext);
+                    break;
+                case Commands.CommandID.Application_SaveProject:
+                    done = logic.SaveProject(WorkingContext);
+                    break;
+                case Commands.CommandID.ProjectMenu_SaveAs:
+                    done = logic.SaveAsProject(WorkingContext);
+                    break;
+                case Commands.CommandID.ProjectMenu_Close:
+                    done = logic.CloseProject(WorkingContext);
+                    break;
+                case Commands.CommandID.ProjectMenu_Delete:
+                    done = logic.DeleteProject(WorkingContext);
+                    break;
+                case Commands.CommandID.ConfigurationMenu_AddNewLink:
+                    logic.CreateNewLink(WorkingContext);
+                    break;
+                case Commands.CommandID.ConfigurationMenu_DeleteAllLinks:
+                    done = logic.DeleteAllLinks(WorkingContext);
+                    break;
+                case Commands.CommandID.ConfigurationMenu_AddLinkGraphic:
+                    IProjectManager projectManager = WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.ProjectManager", true) as IProjectManager;
+                    IEditorFrameGroup editorFrameGroup = WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.EditorFrameGroup", false) as IEditorFrameGroup;
+                    done = projectManager != null && projectManager.CurrentProject != null && editorFrameGroup != null;
+                    if (done)
+                    {
+                        ICoreObject graphicNode = projectManager.CurrentProject.ProjectContext.EnvironmentRootObject.GetLinkedObject(ConstantMembers.LinkGraphicToProject, GetLinkedObjectsFlags._ContainmentOrLink);
+                        done = editorFrameGroup.Show(ConstantMembers.GraphicalLinksView, graphicNode) != null;
+                        editorFrameGroup.EndInit();
+                    }
+                    break;
+                case Commands.CommandID.ConfigurationMenu_Connect:
+                    logic.CreateConnection(WorkingContext, ApplicationHelper.SingletonInstance.ActiveSettingsEditorCoreObject(WorkingContext, command));
+                    break;
+                case Commands.CommandID.ConfigurationMenu_DeleteConnection:
+                    done = logic.DeleteConnection(WorkingContext, ConnectionInEdit(ApplicationHelper.SingletonInstance.ActiveSettingsEditorCoreObject(WorkingContext, command)));
+                    break;
+                case Commands.CommandID.ConfigurationMenu_ModifyConnection:
+                    ICoreObject settings = ApplicationHelper.SingletonInstance.ActiveSettingsEditorCoreObject(WorkingContext, command);
+                    logic.ModifyConnection(settings, ConnectionInEdit(settings));
+                    break;
+                case Commands.CommandID.ConfigurationMenu_DeleteAllConnections:
+                    ICoreObject activeSettings = ApplicationHelper.SingletonInstance.ActiveSettingsEditorCoreObject(WorkingContext, command);
+                    logic.DeleteAllConnections(WorkingContext, activeSettings == null ? null : activeSettings.GetParent());
+                    break;
+                case Commands.CommandID.PNV_LinkNode_Delete:
+                    done = logic.DeleteLink(WorkingContext, node);
+                    break;
+                case Commands.CommandID.PNV_ConnectionNode_Delete:
+                    done = logic.DeleteConnection(WorkingContext, node);
+                    break;
+                case Commands.CommandID.PNV_ConnectionList_DeleteAllConnections:
+                    logic.DeleteAllConnections(WorkingContext, node == null ? null : node.GetParent());
+                    break;
+                case Commands.CommandID.RuntimeMenu_RuntimeConfiguration:
+                    using (RuntimeConfigurationLogic runtimeConfiguration = new RuntimeConfigurationLogic())
+                    {
+                        runtimeConfiguration.CreateRuntimeConfiguration();
+                    }
+                    break;
+                case Commands.CommandID.HelpMenu_About:
+                    using (AboutIdb about = new AboutIdb())
+                    {
+                        about.ShowDialog();
+                    }
+                    break;
+                case Commands.CommandID.Application_EditObject:
+                    if (node is NewLinkData)
+                    {
+                        logic.CreateNewLink(WorkingContext);
+                    }
+                    else
+                    {
+                        logic.ApplicationEditObject(node, WorkingContext, command);
+                    }
+                    break;
+                default:
+                    done = false;
+                    break;
+            }
+
+            return new CommandResult(done ? CommandReturnCodes.Success : CommandReturnCodes.Fail);
+        }
+
+        /// <summary>
+        /// The connection a settings object edits now
+        /// </summary>
+        private static ICoreObject ConnectionInEdit(ICoreObject settingsCoreObject)
+        {
+            ISettingsData settingsData = settingsCoreObject == null ? null : settingsCoreObject.GetAttributeSet(typeof(ISettingsData), false) as ISettingsData;
+            ICoreObjectCollection connections = CommonHelper.SingletonInstance.ConnectionsFromSettings(settingsCoreObject);
+            if (settingsData == null || connections == null)
+            {
+                return null;
+            }
+
+            foreach (ICoreObject connection in connections)
+            {
+                if ((connection.GetAttributeSet(typeof(ICoreAttributes), false) as ICoreAttributes).Name == settingsData.ConnectionInEdit)
+                {
+                    return connection;
+                }
+            }
+
+            return null;
         }
         #endregion
     }

@@ -617,6 +617,20 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
         /// </summary>
         internal const string GraphicalLinksViewText = "Graphical links view";
 
+        /// <summary>
+        /// Names the graphical links view uses for the members above.
+        /// </summary>
+        internal const string RefreshLinkExpression = RefreshGridAttribute;
+        internal const string CoreAttName = "Siemens.Automation.ObjectFrame.ICoreAttributes.Name";
+        internal const int ProviderConsumerXSpan = ProviderHorizontalPosition;
+        internal const int ProviderStartYPosition = GridSpacing;
+        internal const int ConsumerStartYPosition = GridSpacing;
+        internal const int LinkBandSpan = GridSpacing;
+        internal const int ElementYSpan = GridSpacing;
+        internal const int OrgProviderElementXSize = BlockWidth;
+        internal const int OrgProviderElementYSize = BlockHeight;
+        internal const int OrgConsumerElementXSize = BlockWidth;
+
         #endregion    
     
         #region Colors

@@ -7,7 +7,6 @@ using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData;
-using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.View;
 
 namespace Siemens.Welrator.Hmi.WinCCIDB.Views
 {

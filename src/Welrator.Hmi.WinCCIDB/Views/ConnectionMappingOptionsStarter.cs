@@ -1,5 +1,4 @@
 using Siemens.Automation.Basics;
-using Siemens.Automation.Basics.Languages;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.Hmi.WinCCIDB.Common;

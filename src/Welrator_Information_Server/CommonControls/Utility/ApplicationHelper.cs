@@ -8,24 +8,16 @@ using System.Drawing;
 using System.Globalization;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common;
-using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Metadata;
-using Siemens.Automation.ObjectFrame.ObjectFrameResources;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.FrameApplication;
 using Siemens.Welrator.Hmi.WinCCIDB.Views;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.CommonServices.ClipboardService;
-using Siemens.Automation.ObjectFrame.IlaeProperty;
-using Siemens.Automation.Basics.Diagnostics;
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.CommonServices.XtePersistence;
-using Siemens.Automation.Basics.Persistence;
 using System.Threading;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Hmi.WinCCIDB.Common.Resources;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Siemens.Welrator.Hmi.WinCCIDB.Common.Structure;
 
 
 namespace Siemens.Welrator.Hmi.WinCCIDB.Utilities
@@ -107,6 +99,22 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Utilities
                         }
                     }
                 }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Whether the current project holds a link
+        /// </summary>
+        /// <param name="workingContext">Working context</param>
+        /// <returns>True if a link exists, false otherwise</returns>
+        internal bool IsLinksExist(IWorkingContext workingContext)
+        {
+            IProjectManager projectManagerInstance = workingContext == null ? null : workingContext.DlcManager.Load("Siemens.Automation.CommonServices.ProjectManager", true) as IProjectManager;
+            if (null != projectManagerInstance && null != projectManagerInstance.CurrentProject && null != projectManagerInstance.CurrentProject.ProjectContext)
+            {
+                ICoreObject projectContext = projectManagerInstance.CurrentProject.ProjectContext.EnvironmentRootObject;
+                return null != projectContext && projectContext.GetLinkedObjects("Siemens.Automation.ObjectFrame.CoreDataContainer.LinkToProject", GetLinkedObjectsFlags._ContainmentOrLink).Count > 0;
             }
             return false;
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Security.Principal;
-using Siemens.Welrator.Hmi.WinCCIDB.WinCCUA;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.Basics.Browsing;
@@ -8,11 +7,9 @@ using Siemens.Automation.CommonServices;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common;
-using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Meta;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Utilities;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Utilities.BrowsableGrid;
-using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Utilities.Meta;
 using Siemens.Welrator.Hmi.WinCCIDB.Common;
 using Siemens.Welrator.Hmi.WinCCIDB.SR;
 using Siemens.Welrator.Hmi.WinCCIDB.SR.Views;

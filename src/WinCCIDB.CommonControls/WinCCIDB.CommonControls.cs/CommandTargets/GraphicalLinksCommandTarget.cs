@@ -1,11 +1,8 @@
 using System;
-using Siemens.Welrator.Hmi.WinCCIDB.WinCCUA;
 using Siemens.Welrator.Hmi.WinCCIDB.Common;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common;
-using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Meta;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Utilities;
-using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Utilities.Meta;
 using Siemens.Welrator.Hmi.WinCCIDB.Utilities;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Browsing;

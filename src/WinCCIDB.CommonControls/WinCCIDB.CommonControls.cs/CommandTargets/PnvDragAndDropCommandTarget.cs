@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using Siemens.Welrator.Hmi.WinCCIDB.WinCCUA;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Utilities;
-using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Utilities.Meta;
 using Siemens.Welrator.Hmi.WinCCIDB.Utilities;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.CommonServices;
-using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Meta;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.Hmi.WinCCIDB.Common;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Siemens.Welrator.Hmi.WinCCIDB.WinCCUA;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
@@ -10,12 +9,9 @@ using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Welrator.Hmi.WinCCIDB.Common;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common;
-using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Meta;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Utilities;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Utilities.BrowsableGrid;
-using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Utilities.FrameCollection;
-using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Utilities.Meta;
 using Siemens.Welrator.Hmi.WinCCIDB.Utilities;
 namespace Siemens.Welrator.Hmi.WinCCIDB.CommandTargets
 {

@@ -17,7 +17,6 @@ using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Utilities;
 using Siemens.Welrator.Hmi.WinCCIDB.Common;
 using Siemens.Welrator.Hmi.WinCCIDB.Utilities;
-using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Views;
 using Siemens.Automation.FrameApplication.ViewManager;
 using UserControl = Siemens.Automation.UI.Controls.UserControl;
 using GroupBox = Siemens.Automation.UI.Controls.GroupBox;

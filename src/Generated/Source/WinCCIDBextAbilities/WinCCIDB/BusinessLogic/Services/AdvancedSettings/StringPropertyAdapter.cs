@@ -5,9 +5,7 @@ using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.FrameApplication;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common;
 using Siemens.Welrator.Hmi.WinCCIDB.Common;
-using Siemens.Welrator.Hmi.WinCCIDB.DyDatabase;
 using Siemens.Welrator.Hmi.WinCCIDB.Utilities;
-using Siemens.Welrator.Hmi.WinCCIDB.WinCCOLEDB;
 using System.ComponentModel;
 using System.Globalization;
 
