@@ -65,3 +65,103 @@ namespace WinCCIDB.Tests
         }
     }
 }
+
+namespace WinCCIDB.Tests
+{
+    using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common;
+
+    public class ConnectionTests
+    {
+        private static ICoreObject Settings(ICoreObject link)
+        {
+            return link.GetLinkedObject("Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.LinkData.Settings", GetLinkedObjectsFlags._ContainmentOrLink);
+        }
+
+        private static List<string> ConnectionNames(ICoreObject settings)
+        {
+            return CommonHelper.SingletonInstance.ConnectionsFromSettings(settings).Select(c => ((ICoreAttributes)c.GetAttributeSet(typeof(ICoreAttributes))).Name).ToList();
+        }
+
+        [Fact]
+        public void ConnectCreatesConnectionsWithUniqueNamesAndCopies()
+        {
+            var fixture = new HostFixture();
+            ICoreObject settings = Settings(fixture.CreateLink("L"));
+            var settingsData = (ISettingsData)settings.GetAttributeSet(typeof(ISettingsData));
+            ((ICoreAttributes)settingsData.ProviderConnectionType.GetAttributeSet(typeof(ICoreAttributes))).Name = "P";
+            ((IConnectionName)settings.GetAttributeSet(typeof(IConnectionName))).ConnectionName = "C";
+
+            ApplicationLogic.SingletonInstance.CreateConnection(fixture.Host.WorkingContext, settings);
+            ApplicationLogic.SingletonInstance.CreateConnection(fixture.Host.WorkingContext, settings);
+            ApplicationLogic.SingletonInstance.CreateConnection(fixture.Host.WorkingContext, settings);
+
+            Assert.Equal(new[] { "C", "C_1", "C_2" }, ConnectionNames(settings));
+            ICoreObject connection = CommonHelper.SingletonInstance.ConnectionsFromSettings(settings)[0];
+            var data = (IConnectionData)connection.GetAttributeSet(typeof(IConnectionData));
+            Assert.Equal("P", data.ShortDescProvider);
+            Assert.NotSame(settingsData.ProviderConnectionType, data.ProviderConnectionType);
+            Assert.Same(settings, CommonHelper.SingletonInstance.SettingsFromConnection(connection));
+        }
+
+        [Fact]
+        public void ConnectRefusesASecondWhereConnectionAndMatchesTheProviderArrayType()
+        {
+            var fixture = new HostFixture();
+            ICoreObject settings = Settings(fixture.CreateLink("L"));
+            var settingsData = (ISettingsData)settings.GetAttributeSet(typeof(ISettingsData));
+            ((IActiveConsumer)settingsData.ConsumerConnectionType.GetAttributeSet(typeof(IActiveConsumer))).ActiveConsumer = ActiveConsumerView.Where;
+            ((IConnectionName)settings.GetAttributeSet(typeof(IConnectionName))).ConnectionName = "C";
+
+            ApplicationLogic.SingletonInstance.CreateConnection(fixture.Host.WorkingContext, settings);
+            ApplicationLogic.SingletonInstance.CreateConnection(fixture.Host.WorkingContext, settings);
+            Assert.Single(ConnectionNames(settings));
+            Assert.Contains(Resources.MM_WhereAlreadyExistsResX, fixture.Messages);
+
+            ((IArrayType)settingsData.ConsumerConnectionType.GetAttributeSet(typeof(IArrayType))).ArrayType = true;
+            ((IActiveConsumer)settingsData.ConsumerConnectionType.GetAttributeSet(typeof(IActiveConsumer))).ActiveConsumer = ActiveConsumerView.ActiveConsumerNone;
+            ApplicationLogic.SingletonInstance.CreateConnection(fixture.Host.WorkingContext, settings);
+            Assert.Equal(2, ConnectionNames(settings).Count);
+            Assert.True(((IArrayType)settingsData.ProviderConnectionType.GetAttributeSet(typeof(IArrayType))).ArrayType);
+            Assert.Contains(Resources.MM_ProviderConsumerDataTypeMapResX, fixture.Messages);
+        }
+
+        [Fact]
+        public void DeleteLinkAndAllLinksFollowTheAnswer()
+        {
+            var fixture = new HostFixture();
+            ICoreObject link = fixture.CreateLink("A");
+            fixture.CreateLink("B");
+
+            fixture.Answer = MessageBoxDialogResult.No;
+            ApplicationLogic.SingletonInstance.DeleteLink(fixture.Host.WorkingContext, link);
+            Assert.Equal(2, fixture.Links.Count);
+
+            fixture.Answer = MessageBoxDialogResult.Yes;
+            ApplicationLogic.SingletonInstance.DeleteLink(fixture.Host.WorkingContext, link);
+            Assert.Single(fixture.Links);
+
+            fixture.Host.Execute(Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Commands.CommandID.ConfigurationMenu_DeleteAllLinks);
+            Assert.Empty(fixture.Links);
+        }
+
+        [Fact]
+        public void DefaultConnectionNameFollowsTheChosenOption()
+        {
+            var fixture = new HostFixture();
+            ICoreObject settings = Settings(fixture.CreateLink("L"));
+            var settingsData = (ISettingsData)settings.GetAttributeSet(typeof(ISettingsData));
+            ((ICoreAttributes)settingsData.ProviderConnectionType.GetAttributeSet(typeof(ICoreAttributes))).Name = "P";
+            ((ICoreAttributes)settingsData.ConsumerConnectionType.GetAttributeSet(typeof(ICoreAttributes))).Name = "Q";
+            var container = CommonHelper.SingletonInstance.RetrievePropertyContainer(settings);
+            var name = container[typeof(IConnectionName).FullName + ".ConnectionName"];
+            name.PropertyChanged += (s, e) => { };
+
+            container[typeof(ISettingsData).FullName + ".EnableDefault"].PropertyValue = true;
+            container["Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Settings.TempCustomNameOptions"].PropertyValue = CustomNameTypes.NameEqualToTargetSource.ToString();
+            Assert.Equal("P->Q", name.PropertyValue);
+
+            container["Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Settings.TempCustomNameOptions"].PropertyValue = "Consumer";
+            Assert.Equal("Q", name.PropertyValue);
+        }
+    }
+}

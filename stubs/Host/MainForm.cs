@@ -55,7 +55,8 @@ namespace Host
                 top.DropDownOpening += (s, e) => UpdateItems();
                 m_Menu.Items.Add(top);
             }
-            SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 280 };
+            SplitContainer split = new SplitContainer { Dock = DockStyle.Fill };
+            Load += (s, e) => split.SplitterDistance = 300;
             split.Panel1.Controls.Add(m_Tree);
             split.Panel2.Controls.Add(m_Editors);
             Controls.Add(split);

@@ -114,9 +114,10 @@ namespace Siemens.Automation.UI.Controls
         {
             DefaultAdapter adapter = Adapter as DefaultAdapter;
             TypeConverter converter = adapter == null ? null : adapter.TypeConverter;
-            if (converter != null && converter.GetStandardValuesSupported())
+            System.Collections.ICollection values = converter == null ? null : converter.GetStandardValues();
+            if (values != null)
             {
-                object[] items = converter.GetStandardValues().Cast<object>().ToArray();
+                object[] items = values.Cast<object>().ToArray();
                 if (!items.SequenceEqual(m_ComboBox.Items.Cast<object>()))
                 {
                     m_ComboBox.Items.Clear();
