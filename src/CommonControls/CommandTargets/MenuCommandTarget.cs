@@ -321,8 +321,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommandTargets
                     done = projectManager != null && projectManager.CurrentProject != null && editorFrameGroup != null;
                     if (done)
                     {
-                        ICoreObject graphicNode = projectManager.CurrentProject.ProjectContext.EnvironmentRootObject.GetLinkedObject(ConstantMembers.LinkGraphicToProject, GetLinkedObjectsFlags._ContainmentOrLink);
-                        done = editorFrameGroup.Show(ConstantMembers.GraphicalLinksView, graphicNode) != null;
+                        done = editorFrameGroup.Show(ConstantMembers.GraphicalLinksView, projectManager.CurrentProject.ProjectContext.EnvironmentRootObject) != null;
                         editorFrameGroup.EndInit();
                     }
                     break;
