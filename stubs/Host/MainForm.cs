@@ -128,8 +128,18 @@ namespace Host
             }
         }
 
+        private CoreObject m_ShownRoot;
+
         public void ProjectChanged()
         {
+            if (m_ShownRoot != m_Host.Root)
+            {
+                if (m_ShownRoot != null)
+                    m_ShownRoot.LinkCreatedEvent -= Root_LinkChanged;
+                m_ShownRoot = (CoreObject)m_Host.Root;
+                if (m_ShownRoot != null)
+                    m_ShownRoot.LinkCreatedEvent += Root_LinkChanged;
+            }
             if (m_Host.Root == null)
             {
                 m_Tree.Nodes.Clear();
@@ -149,6 +159,12 @@ namespace Host
                     m_Editors.TabPages.Remove(page);
             }
             UpdateItems();
+        }
+
+        /// <summary>A link made outside the host's commands (e.g. in the graphical view) shows in the tree.</summary>
+        private void Root_LinkChanged(object sender, Siemens.Automation.ObjectFrame.Events.CoreObjectEventArgs e)
+        {
+            BeginInvoke((Action)ProjectChanged);
         }
 
         private static void AddChildren(TreeNode node, CoreObject coreObject)
