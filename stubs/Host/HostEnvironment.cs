@@ -201,7 +201,7 @@ namespace Host
             if (coreObject is ISettingsData)
             {
                 NameObjectCollection arguments = new NameObjectCollection();
-                arguments.Add(ApplicationLogicEditorFrameGroup, new EditorFrameGroup(this));
+                arguments.Add(ApplicationLogic.EditorFrameGroup, new EditorFrameGroup(this));
                 Command load = Execute("Load.SettingSection", new object[] { coreObject }, arguments);
                 return load.Result;
             }
@@ -211,8 +211,6 @@ namespace Host
                 Ui.OpenPropertyEditor(coreObject);
             return new CommandResult(CommandReturnCodes.Success);
         }
-
-        private const string ApplicationLogicEditorFrameGroup = "EditorFrameGroup";
 
         public string NewProjectPath()
         {

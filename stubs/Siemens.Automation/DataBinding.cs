@@ -65,7 +65,7 @@ namespace Siemens.Automation.Basics.DataBinding
     }
 
     /// <summary>
-    /// Base of the adapters: keeps a value of its own, or hands every member on to an inner adapter.
+    /// Base of the adapters: keeps a value of its own.
     /// </summary>
     public class DefaultAdapter : IPropertyAdapter, IPropertyValidateValue
     {
@@ -74,29 +74,19 @@ namespace Siemens.Automation.Basics.DataBinding
 
         public DefaultAdapter() { }
 
-        public DefaultAdapter(IPropertyAdapter inner) { Inner = inner; }
-
-        /// <summary>The adapter this one hands on to, if any.</summary>
-        public IPropertyAdapter Inner { get; set; }
-
         public virtual string PropertyName { get; set; }
 
         public virtual event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged
         {
-            add { m_PropertyChanged += value; if (Inner != null) Inner.PropertyChanged += value; }
-            remove { m_PropertyChanged -= value; if (Inner != null) Inner.PropertyChanged -= value; }
+            add { m_PropertyChanged += value; }
+            remove { m_PropertyChanged -= value; }
         }
 
         public virtual object PropertyValue
         {
-            get { return Inner != null ? Inner.PropertyValue : m_Value; }
+            get { return m_Value; }
             set
             {
-                if (Inner != null)
-                {
-                    Inner.PropertyValue = value;
-                    return;
-                }
                 m_Value = value;
                 if (m_PropertyChanged != null)
                     m_PropertyChanged(this, new PropertyAdapterUpdateEventArgs(true, false));
@@ -105,7 +95,7 @@ namespace Siemens.Automation.Basics.DataBinding
 
         public virtual bool Enable { get { return true; } }
 
-        public virtual bool ReadOnly { get { return Inner != null && Inner.ReadOnly; } }
+        public virtual bool ReadOnly { get { return false; } }
 
         public virtual TypeConverter TypeConverter { get { return null; } }
 
