@@ -145,6 +145,74 @@ namespace WinCCIDB.Tests
         }
 
         [Fact]
+        public void EditObjectOnAConnectionSelectsItAndModifyWritesTheEditBack()
+        {
+            var fixture = new HostFixture();
+            ICoreObject settings = Settings(fixture.CreateLink("L"));
+            var settingsData = (ISettingsData)settings.GetAttributeSet(typeof(ISettingsData));
+            var providerName = (ICoreAttributes)settingsData.ProviderConnectionType.GetAttributeSet(typeof(ICoreAttributes));
+            var consumerName = (ICoreAttributes)settingsData.ConsumerConnectionType.GetAttributeSet(typeof(ICoreAttributes));
+            providerName.Name = "P";
+            consumerName.Name = "Q";
+            ((IConnectionName)settings.GetAttributeSet(typeof(IConnectionName))).ConnectionName = "C";
+            ApplicationLogic.SingletonInstance.CreateConnection(fixture.Host.WorkingContext, settings);
+            ICoreObject connection = CommonHelper.SingletonInstance.ConnectionsFromSettings(settings)[0];
+            providerName.Name = "X";
+
+            fixture.Host.Execute("Application.EditObject", new object[] { connection });
+            Assert.Equal("P", providerName.Name);
+            Assert.Equal("C", settingsData.ConnectionInEdit);
+
+            providerName.Name = "Z";
+            Assert.True(fixture.Host.IsEnabled(Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Commands.CommandID.ConfigurationMenu_ModifyConnection));
+            fixture.Host.Execute(Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Commands.CommandID.ConfigurationMenu_ModifyConnection);
+            var data = (IConnectionData)connection.GetAttributeSet(typeof(IConnectionData));
+            Assert.Equal("Z", data.ShortDescProvider);
+            Assert.Equal("Z", ((ICoreAttributes)data.ProviderConnectionType.GetAttributeSet(typeof(ICoreAttributes))).Name);
+            Assert.Single(CommonHelper.SingletonInstance.ConnectionsFromSettings(settings));
+        }
+
+        [Fact]
+        public void ConnectionNameRefusesEmptyAndExistingNames()
+        {
+            var fixture = new HostFixture();
+            ICoreObject settings = Settings(fixture.CreateLink("L"));
+            ((IConnectionName)settings.GetAttributeSet(typeof(IConnectionName))).ConnectionName = "C";
+            ApplicationLogic.SingletonInstance.CreateConnection(fixture.Host.WorkingContext, settings);
+            var name = CommonHelper.SingletonInstance.RetrievePropertyContainer(settings)[typeof(IConnectionName).FullName + ".ConnectionName"];
+            var validate = (Siemens.Automation.Basics.DataBinding.IPropertyValidateValue)name;
+
+            var error = new Siemens.Automation.Basics.DataBinding.ErrorInfo();
+            Assert.False(validate.ValidateValue("", null, null, error));
+            Assert.Equal(Siemens.Automation.Basics.DataBinding.ErrorState.Warning, error.ErrorState);
+            name.PropertyValue = "D";
+            Assert.False(validate.ValidateValue("C", null, null, error));
+            Assert.Equal(Siemens.Automation.Basics.DataBinding.ErrorState.Error, error.ErrorState);
+            Assert.True(validate.ValidateValue("D", null, null, error));
+        }
+
+        [Fact]
+        public void PnvDeletesAConnectionAndAllConnectionsAfterYes()
+        {
+            var fixture = new HostFixture();
+            ICoreObject settings = Settings(fixture.CreateLink("L"));
+            ((IConnectionName)settings.GetAttributeSet(typeof(IConnectionName))).ConnectionName = "C";
+            for (int i = 0; i < 3; i++)
+                ApplicationLogic.SingletonInstance.CreateConnection(fixture.Host.WorkingContext, settings);
+            ICoreObject connectionList = CommonHelper.SingletonInstance.ConnectionsFromSettings(settings)[0].GetParent();
+
+            fixture.Host.Execute(Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Commands.CommandID.PNV_ConnectionNode_Delete, new object[] { CommonHelper.SingletonInstance.ConnectionsFromSettings(settings)[1] });
+            Assert.Equal(new[] { "C", "C_2" }, ConnectionNames(settings));
+
+            fixture.Answer = MessageBoxDialogResult.No;
+            fixture.Host.Execute(Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Commands.CommandID.PNV_ConnectionList_DeleteAllConnections, new object[] { connectionList });
+            Assert.Equal(2, ConnectionNames(settings).Count);
+            fixture.Answer = MessageBoxDialogResult.Yes;
+            fixture.Host.Execute(Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Commands.CommandID.PNV_ConnectionList_DeleteAllConnections, new object[] { connectionList });
+            Assert.Empty(ConnectionNames(settings));
+        }
+
+        [Fact]
         public void DefaultConnectionNameFollowsTheChosenOption()
         {
             var fixture = new HostFixture();
@@ -156,11 +224,14 @@ namespace WinCCIDB.Tests
             var name = container[typeof(IConnectionName).FullName + ".ConnectionName"];
             name.PropertyChanged += (s, e) => { };
 
+            var options = container["Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Settings.TempCustomNameOptions"];
+            Assert.False(((Siemens.Automation.Basics.DataBinding.DefaultAdapter)options).Enable);
             container[typeof(ISettingsData).FullName + ".EnableDefault"].PropertyValue = true;
-            container["Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Settings.TempCustomNameOptions"].PropertyValue = CustomNameTypes.NameEqualToTargetSource.ToString();
+            Assert.True(((Siemens.Automation.Basics.DataBinding.DefaultAdapter)options).Enable);
+            options.PropertyValue = CustomNameTypes.NameEqualToTargetSource.ToString();
             Assert.Equal("P->Q", name.PropertyValue);
 
-            container["Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Settings.TempCustomNameOptions"].PropertyValue = "Consumer";
+            options.PropertyValue = "Consumer";
             Assert.Equal("Q", name.PropertyValue);
         }
     }

@@ -95,12 +95,17 @@ namespace Siemens.Automation.CommonServices
             return command;
         }
 
-        private readonly List<KeyValuePair<string, ICommandTarget>> m_Running = new List<KeyValuePair<string, ICommandTarget>>();
+        private readonly List<Tuple<string, object, ICommandTarget>> m_Running = new List<Tuple<string, object, ICommandTarget>>();
 
-        /// <summary>The first responsible target; a command a target issues while it executes the same id goes on down the chain.</summary>
+        private static Tuple<string, object, ICommandTarget> Running(ICommand command, ICommandTarget target)
+        {
+            return Tuple.Create(command.CommandID, CommandHelper.GetSingleCommandObject<object>(command), target);
+        }
+
+        /// <summary>The first responsible target; a command a target issues while it executes the same id on the same object goes on down the chain.</summary>
         public ICommandTarget TargetFor(ICommand command)
         {
-            return m_Targets.FirstOrDefault(t => !m_Running.Contains(new KeyValuePair<string, ICommandTarget>(command.CommandID, t)) && t.IsResponsible(command));
+            return m_Targets.FirstOrDefault(t => !m_Running.Contains(Running(command, t)) && t.IsResponsible(command));
         }
 
         public ICommand Execute(ICommand command)
@@ -109,7 +114,7 @@ namespace Siemens.Automation.CommonServices
             CommandResult result = new CommandResult(CommandReturnCodes.Fail);
             if (target != null)
             {
-                KeyValuePair<string, ICommandTarget> running = new KeyValuePair<string, ICommandTarget>(command.CommandID, target);
+                Tuple<string, object, ICommandTarget> running = Running(command, target);
                 m_Running.Add(running);
                 try { result = target.Execute(command); }
                 finally { m_Running.Remove(running); }
