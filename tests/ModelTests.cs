@@ -11,6 +11,8 @@ using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData;
 using Siemens.Welrator.Hmi.WinCCIDB.Views;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace WinCCIDB.Tests
 {
     /// <summary>A host with a new project, as the Host program makes it; message boxes answer from the test.</summary>
@@ -40,6 +42,34 @@ namespace WinCCIDB.Tests
         {
             Assert.True(NewLinkLogic.CreateLink(name, Host.WorkingContext, NewLink.ProviderList.Values.ElementAt(provider), NewLink.ConsumerList.Values.ElementAt(consumer)));
             return Links.Last();
+        }
+
+        /// <summary>Answers the modal windows the next command opens, one action each in their order, from the window's own message loop.</summary>
+        public void AnswerDialogs(params Action<System.Windows.Forms.Form>[] answers)
+        {
+            var queue = new Queue<Action<System.Windows.Forms.Form>>(answers);
+            var answered = new HashSet<System.Windows.Forms.Form>();
+            EventHandler idle = null;
+            idle = (sender, e) =>
+            {
+                System.Windows.Forms.Form form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(f => f.Visible && f.Modal);
+                if (form == null || !answered.Add(form))
+                    return;
+                if (queue.Count == 1)
+                    System.Windows.Forms.Application.Idle -= idle;
+                queue.Dequeue()(form);
+            };
+            System.Windows.Forms.Application.Idle += idle;
+        }
+
+        /// <summary>Types a path into a file dialog and presses its Save or Open button.</summary>
+        public static Action<System.Windows.Forms.Form> ChooseFile(string path)
+        {
+            return form =>
+            {
+                form.Controls.OfType<System.Windows.Forms.ComboBox>().First(c => c.DropDownStyle == System.Windows.Forms.ComboBoxStyle.DropDown).Text = path;
+                form.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            };
         }
 
         public void Dispose() { MessageBox.Answer = null; }
@@ -83,17 +113,18 @@ namespace WinCCIDB.Tests
         }
 
         [Fact]
-        public void ConnectCreatesConnectionsWithUniqueNamesAndCopies()
+        public void ConnectFromTheSettingsEditorCreatesConnectionsWithUniqueNamesAndCopies()
         {
             var fixture = new HostFixture();
             ICoreObject settings = Settings(fixture.CreateLink("L"));
             var settingsData = (ISettingsData)settings.GetAttributeSet(typeof(ISettingsData));
             ((ICoreAttributes)settingsData.ProviderConnectionType.GetAttributeSet(typeof(ICoreAttributes))).Name = "P";
+            ((ICoreAttributes)settingsData.ConsumerConnectionType.GetAttributeSet(typeof(ICoreAttributes))).Name = "Q";
             ((IConnectionName)settings.GetAttributeSet(typeof(IConnectionName))).ConnectionName = "C";
 
-            ApplicationLogic.SingletonInstance.CreateConnection(fixture.Host.WorkingContext, settings);
-            ApplicationLogic.SingletonInstance.CreateConnection(fixture.Host.WorkingContext, settings);
-            ApplicationLogic.SingletonInstance.CreateConnection(fixture.Host.WorkingContext, settings);
+            fixture.Host.Execute("Application.EditObject", new object[] { settings });
+            for (int i = 0; i < 3; i++)
+                fixture.Host.Execute(Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Commands.CommandID.ConfigurationMenu_Connect);
 
             Assert.Equal(new[] { "C", "C_1", "C_2" }, ConnectionNames(settings));
             ICoreObject connection = CommonHelper.SingletonInstance.ConnectionsFromSettings(settings)[0];

@@ -348,6 +348,14 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommandTargets
                 case Commands.CommandID.PNV_ConnectionList_DeleteAllConnections:
                     logic.DeleteAllConnections(WorkingContext, node == null ? null : node.GetParent());
                     break;
+                case Commands.CommandID.ProjectMenu_ExportXml:
+                case Commands.CommandID.PNV_LinkNode_ExportLinks:
+                    done = LinksXml.ExportLinks(WorkingContext);
+                    break;
+                case Commands.CommandID.ProjectMenu_ImportXml:
+                case Commands.CommandID.PNV_LinkNode_AddLinksXml:
+                    done = LinksXml.ImportLinks(WorkingContext);
+                    break;
                 case Commands.CommandID.RuntimeMenu_RuntimeConfiguration:
                     using (RuntimeConfigurationLogic runtimeConfiguration = new RuntimeConfigurationLogic())
                     {

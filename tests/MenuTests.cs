@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.UI.Controls;
+using Siemens.Welrator.Hmi.WinCCIDB.Common;
+using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData;
+using Xunit;
+using CommandID = Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Commands.CommandID;
+
+namespace WinCCIDB.Tests
+{
+    public class MenuTests
+    {
+        private bool m_OkEnabledByCheckAll;
+
+        /// <summary>Checks "Check all" in the LinkSelector and presses OK once the dialog has enabled it.</summary>
+        private void CheckAllAndAccept(Form form)
+        {
+            DialogWindow selector = (DialogWindow)form;
+            Assert.False(selector.OkButton.Enabled);
+            form.Controls.OfType<System.Windows.Forms.CheckBox>().Single(c => c.Text == Resources.MM_CheckAllResX).CheckState = CheckState.Checked;
+            form.BeginInvoke(new MethodInvoker(() =>
+            {
+                m_OkEnabledByCheckAll = selector.OkButton.Enabled;
+                if (m_OkEnabledByCheckAll)
+                    selector.OkButton.PerformClick();
+                else
+                    form.Close();
+            }));
+        }
+
+        [Fact]
+        public void ProjectIsCreatedWithItsDefaultNodesSavedClosedOpenedAndDeleted()
+        {
+            var fixture = new HostFixture();
+            Assert.IsType<NewLinkData>(fixture.Root.GetLinkedObject("Siemens.Automation.ObjectFrame.CoreDataContainer.NewLinkToProject", GetLinkedObjectsFlags._ContainmentOrLink));
+            Assert.IsType<AddLinksGraphicalData>(fixture.Root.GetLinkedObject("Siemens.Automation.ObjectFrame.CoreDataContainer.LinkGraphicToProject", GetLinkedObjectsFlags._ContainmentOrLink));
+            fixture.CreateLink("A", 1, 2);
+            string path = Path.Combine(fixture.Host.ProjectDirectory, "saved.idbproj");
+            fixture.Host.ChooseFile = save => path;
+
+            fixture.Host.Execute(CommandID.ProjectMenu_SaveAs);
+            fixture.Host.Execute(CommandID.ProjectMenu_Close);
+            Assert.Null(fixture.Root);
+            Assert.False(fixture.Host.IsEnabled(CommandID.ConfigurationMenu_AddNewLink));
+            fixture.Host.Execute(CommandID.ProjectMenu_Open);
+
+            ICoreObject link = fixture.Links.Cast<ICoreObject>().Single();
+            Assert.Equal("A", ((ICoreAttributes)link.GetAttributeSet(typeof(ICoreAttributes))).Name);
+            Assert.IsType<DyDatabaseProviderData>(link.GetLinkedObject(ConstantMembers.Provider, GetLinkedObjectsFlags._ContainmentOrLink));
+            Assert.IsType<OPCDAConsumerData>(link.GetLinkedObject(ConstantMembers.Consumer, GetLinkedObjectsFlags._ContainmentOrLink));
+            Assert.IsType<NewLinkData>(fixture.Root.GetLinkedObject("Siemens.Automation.ObjectFrame.CoreDataContainer.NewLinkToProject", GetLinkedObjectsFlags._ContainmentOrLink));
+
+            fixture.Host.Execute(CommandID.ProjectMenu_Delete);
+            Assert.Null(fixture.Root);
+            Assert.False(File.Exists(path));
+        }
+
+        [Fact]
+        public void ExportThenImportRecreatesTheChosenLinksAndSkipsExistingNames()
+        {
+            var fixture = new HostFixture();
+            fixture.CreateLink("A", 2, 6);
+            fixture.CreateLink("B");
+            string path = Path.Combine(fixture.Host.ProjectDirectory, "links.xml");
+
+            fixture.AnswerDialogs(CheckAllAndAccept, HostFixture.ChooseFile(path));
+            Assert.Equal(CommandReturnCodes.Success, fixture.Host.Execute(CommandID.ProjectMenu_ExportXml).Result.ReturnCode);
+            Assert.True(m_OkEnabledByCheckAll);
+            Assert.Contains("<Bridges version=\"1.0\">", File.ReadAllText(path));
+
+            fixture.Answer = MessageBoxDialogResult.Yes;
+            fixture.Host.Execute(CommandID.PNV_LinkNode_Delete, new object[] { fixture.Links[0] });
+            fixture.AnswerDialogs(HostFixture.ChooseFile(path), CheckAllAndAccept);
+            fixture.Host.Execute(CommandID.PNV_LinkNode_AddLinksXml, new object[] { fixture.Links[0] });
+
+            Assert.Equal(new[] { "B", "A" }, fixture.Links.Cast<ICoreObject>().Select(l => ((ICoreAttributes)l.GetAttributeSet(typeof(ICoreAttributes))).Name));
+            ICoreObject imported = fixture.Links[1];
+            Assert.IsType<OPCDAProviderData>(imported.GetLinkedObject(ConstantMembers.Provider, GetLinkedObjectsFlags._ContainmentOrLink));
+            Assert.IsType<CSVConsumerData>(imported.GetLinkedObject(ConstantMembers.Consumer, GetLinkedObjectsFlags._ContainmentOrLink));
+        }
+    
+        [Fact]
+        public void RuntimeConfigurationNeedsTheRunningServiceAndAboutCloses()
+        {
+            var fixture = new HostFixture();
+            fixture.Host.Execute(CommandID.RuntimeMenu_RuntimeConfiguration);
+            Assert.Equal(new[] { Resources.MM_RuntimeServiceMsg_ResX }, fixture.Messages);
+
+            var titles = new List<string>();
+            bool okEnabled = true;
+            Action<Form> close = form => { titles.Add(form.Text); okEnabled &= ((DialogWindow)form).OkButton.Enabled; ((DialogWindow)form).RejectButton.PerformClick(); };
+            System.ServiceProcess.ServiceController.RunningServices.Add(ConstantMembers.IDBRTServiceName);
+            try
+            {
+                fixture.AnswerDialogs(close, close);
+                fixture.Host.Execute(CommandID.RuntimeMenu_RuntimeConfiguration);
+                fixture.Host.Execute(CommandID.HelpMenu_About);
+            }
+            finally
+            {
+                System.ServiceProcess.ServiceController.RunningServices.Remove(ConstantMembers.IDBRTServiceName);
+            }
+            Assert.Equal(new[] { Resources.MenuBar_RuntimeMenu_RuntimeConfigurationResX, Resources.AboutWinCCIDBResX }, titles);
+            Assert.False(okEnabled);
+            Assert.Single(fixture.Messages);
+        }
+    }
+}
