@@ -61,6 +61,42 @@ namespace WinCCIDB.Tests
         }
 
         [Fact]
+        public void NewLinkDialogEnablesOkForANameProviderAndConsumerAndRefusesAnExistingName()
+        {
+            var fixture = new HostFixture();
+            fixture.CreateLink("A");
+            var okStates = new List<bool>();
+            string error = null;
+            fixture.AnswerDialogs(form =>
+            {
+                DialogWindow dialog = (DialogWindow)form;
+                var name = (System.Windows.Forms.TextBox)form.Controls.Find("LinkNameTextBox", true).Single();
+                var provider = (System.Windows.Forms.ComboBox)form.Controls.Find("ProviderComboBox", true).Single();
+                var consumer = (System.Windows.Forms.ComboBox)form.Controls.Find("ConsumerComboBox", true).Single();
+                okStates.Add(dialog.OkButton.Enabled);
+                provider.SelectedIndex = 2;
+                okStates.Add(dialog.OkButton.Enabled);
+                consumer.SelectedIndex = 6;
+                okStates.Add(dialog.OkButton.Enabled);
+                name.Text = "";
+                okStates.Add(dialog.OkButton.Enabled);
+                name.Text = "a";
+                error = Siemens.Automation.UI.Controls.ErrorProvider.For(name).GetError(name);
+                name.Text = "Mine";
+                okStates.Add(dialog.OkButton.Enabled);
+                dialog.OkButton.PerformClick();
+            });
+            fixture.Host.Execute(CommandID.ConfigurationMenu_AddNewLink);
+
+            Assert.Equal(new[] { false, false, true, false, true }, okStates);
+            Assert.Equal(Resources.Message_LinkNameErrorResX, error);
+            ICoreObject link = fixture.Links[1];
+            Assert.Equal("Mine", ((ICoreAttributes)link.GetAttributeSet(typeof(ICoreAttributes))).Name);
+            Assert.IsType<OPCDAProviderData>(link.GetLinkedObject(ConstantMembers.Provider, GetLinkedObjectsFlags._ContainmentOrLink));
+            Assert.IsType<CSVConsumerData>(link.GetLinkedObject(ConstantMembers.Consumer, GetLinkedObjectsFlags._ContainmentOrLink));
+        }
+
+        [Fact]
         public void ExportThenImportRecreatesTheChosenLinksAndSkipsExistingNames()
         {
             var fixture = new HostFixture();
