@@ -57,18 +57,24 @@ namespace Siemens.Automation.UI.Controls
 
         protected abstract void Show(object value);
 
-        /// <summary>Validates a value the user gave and writes it to the adapter when it is valid.</summary>
-        protected void Write(object value)
+        /// <summary>Validates a value the user gave and shows the error, if any, on the control.</summary>
+        protected bool Validate(object value)
         {
-            if (m_Updating || m_Adapter == null || m_Adapter.ReadOnly)
-                return;
+            if (m_Adapter == null || m_Adapter.ReadOnly)
+                return true;
             IErrorInfo errorInfo = new ErrorInfo();
             IPropertyValidateValue validator = m_Adapter as IPropertyValidateValue;
             bool valid = validator == null || validator.ValidateValue(value, null, CultureInfo.CurrentCulture, errorInfo);
             ErrorProvider provider = ErrorProvider.For(Control);
             if (provider != null)
                 provider.SetError(Control, valid ? string.Empty : errorInfo.ErrorDescription);
-            if (!valid)
+            return valid;
+        }
+
+        /// <summary>Writes a value the user gave to the adapter when it is valid.</summary>
+        protected void Write(object value)
+        {
+            if (m_Updating || m_Adapter == null || m_Adapter.ReadOnly || !Validate(value))
                 return;
             m_Updating = true;
             try
@@ -90,6 +96,7 @@ namespace Siemens.Automation.UI.Controls
         public TextBoxFacade(System.Windows.Forms.TextBox textBox) : base(textBox)
         {
             textBox.TextChanged += (s, e) => Write(textBox.Text);
+            textBox.Validating += (s, e) => e.Cancel = !Validate(textBox.Text);
         }
 
         protected override void Show(object value)
