@@ -146,12 +146,14 @@ namespace Siemens.Automation.ObjectFrame
 
         public ICoreObject CreateInstance(IObjectTypeInfo type) { return CreateInstance(type, null); }
 
+        /// <summary>Creates an object of a type, named after the type, and links it into its parent when the type says so.</summary>
         public ICoreObject CreateInstance(IObjectTypeInfo type, ICoreObject parent)
         {
             if (type == null)
                 return null;
             CoreObject instance = (CoreObject)Activator.CreateInstance(((ObjectTypeInfo)type).Type);
             instance.Attach(this, parent as CoreObject);
+            instance.Name = type.Name;
             ContainmentLinkAttribute containment = (ContainmentLinkAttribute)Attribute.GetCustomAttribute(instance.GetType(), typeof(ContainmentLinkAttribute));
             if (containment != null && parent != null)
                 parent.AddLink(containment.LinkName, instance);
