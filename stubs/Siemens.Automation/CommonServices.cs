@@ -128,7 +128,7 @@ namespace Siemens.Automation.CommonServices
         public bool IsEnabled(ICommand command)
         {
             ICommandTarget target = TargetFor(command);
-            CommandUIUpdate update = new CommandUIUpdate { Enabled = true };
+            CommandUIUpdate update = new CommandUIUpdate();
             if (target == null)
                 return false;
             target.UpdateCommandUI(command, update);

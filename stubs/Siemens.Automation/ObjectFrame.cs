@@ -255,6 +255,25 @@ namespace Siemens.Automation.ObjectFrame
             Changed(name);
         }
 
+        /// <summary>Value of a property that a relation holds: the object linked under the link name.</summary>
+        protected ICoreObject GetLink(string linkName)
+        {
+            return GetLinkedObject(linkName, GetLinkedObjectsFlags._ContainmentOrLink);
+        }
+
+        /// <summary>Sets a property that a relation holds: the value becomes the one object linked under the link name.</summary>
+        protected void SetLink(string linkName, ICoreObject value, [CallerMemberName] string name = null)
+        {
+            ICoreObject old = GetLink(linkName);
+            if (old == value)
+                return;
+            if (old != null)
+                RemoveLink(old);
+            if (value != null)
+                AddLink(linkName, value);
+            Changed(name);
+        }
+
         private void Changed(string name)
         {
             if (m_Container != null)
@@ -325,12 +344,16 @@ namespace Siemens.Automation.ObjectFrame
                 m_Parent.RemoveLink(this);
         }
 
+        /// <summary>A copy of this object; a standard copy also copies the objects this one contains, under the same links.</summary>
         internal CoreObject Duplicate(CoreContext context, bool clearRelations)
         {
             CoreObject copy = (CoreObject)Activator.CreateInstance(GetType());
             copy.Attach(context, null);
             foreach (KeyValuePair<string, object> value in m_Values)
                 copy.m_Values[value.Key] = clearRelations && value.Value is ICoreObject ? null : value.Value;
+            if (!clearRelations)
+                foreach (KeyValuePair<string, ICoreObject> link in m_Links.Where(l => ((CoreObject)l.Value).m_Parent == this).ToList())
+                    copy.AddLink(link.Key, ((CoreObject)link.Value).Duplicate(context, false));
             return copy;
         }
 

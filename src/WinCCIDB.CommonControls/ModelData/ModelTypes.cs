@@ -1,6 +1,7 @@
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Welrator.Hmi.WinCCIDB.BusinessLogic;
+using Siemens.Welrator.Hmi.WinCCIDB.Common;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common;
 
 namespace Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData
@@ -50,14 +51,14 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData
     }
 
     /// <summary>
-    /// The settings of a link, with the connection name logic
+    /// The settings of a link, with the connection name logic; the provider and consumer connection objects it edits are linked to it
     /// </summary>
     [ReadOnlyProperties("Siemens.Automation.ObjectFrame.ICoreAttributes.Name")]
     [BusinessLogic(typeof(CustomNameLogicFactory), typeof(ConnectionNameLogicFactory))]
     public class SettingsData : CoreObject, ISettingsData, IConnectionName
     {
-        public ICoreObject ProviderConnectionType { get { return Get<ICoreObject>(); } set { Set(value); } }
-        public ICoreObject ConsumerConnectionType { get { return Get<ICoreObject>(); } set { Set(value); } }
+        public ICoreObject ProviderConnectionType { get { return GetLink(ConstantMembers.SettingsProviderConnection); } set { SetLink(ConstantMembers.SettingsProviderConnection, value); } }
+        public ICoreObject ConsumerConnectionType { get { return GetLink(ConstantMembers.SettingsConsumerConnection); } set { SetLink(ConstantMembers.SettingsConsumerConnection, value); } }
         public bool EnableDefault { get { return Get<bool>(); } set { Set(value); } }
         public SelectedConnectionsList SelectedConnections { get { return Get<SelectedConnectionsList>() ?? new SelectedConnectionsList(); } set { Set(value); } }
         public string ConnectionInEdit { get { return Get<string>() ?? string.Empty; } set { Set(value); } }
@@ -134,35 +135,46 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData
     public class OPCUASettingsData : SettingsData { }
 
     public class DatabaseConsumerData : EndpointData { }
+    [ContainmentLink(ConstantMembers.SettingsConsumerConnection)]
     public class DatabaseConsumerConnectionData : ActiveConsumerConnectionData { }
 
     public class DyDatabaseConsumerData : EndpointData { }
+    [ContainmentLink(ConstantMembers.SettingsConsumerConnection)]
     public class DyDatabaseConsumerConnectionData : ActiveConsumerConnectionData { }
 
     public class OPCDAConsumerData : EndpointData { }
+    [ContainmentLink(ConstantMembers.SettingsConsumerConnection)]
     public class OPCDAConsumerConnectionData : OPCConnectionObjectData { }
 
     public class OPCXMLConsumerData : EndpointData { }
+    [ContainmentLink(ConstantMembers.SettingsConsumerConnection)]
     public class OPCXMLConsumerConnectionData : OPCConnectionObjectData { }
 
     public class SendReceiveConsumerData : EndpointData { }
+    [ContainmentLink(ConstantMembers.SettingsConsumerConnection)]
     public class SendReceiveConsumerConnectionData : ConnectionObjectData { }
 
     public class WinCCUAConsumerData : EndpointData { }
+    [ContainmentLink(ConstantMembers.SettingsConsumerConnection)]
     public class WinccUAConsumerConnectionData : ActiveConsumerConnectionData { }
 
     public class CSVConsumerData : EndpointData { }
+    [ContainmentLink(ConstantMembers.SettingsConsumerConnection)]
     public class CSVConsumerConnectionData : ConnectionObjectData { }
 
     public class ExcelConsumerData : EndpointData { }
+    [ContainmentLink(ConstantMembers.SettingsConsumerConnection)]
     public class ExcelConsumerConnectionData : ConnectionObjectData { }
 
     public class IDBOPCServerConsumerData : EndpointData { }
+    [ContainmentLink(ConstantMembers.SettingsConsumerConnection)]
     public class IDBOPCServerConsumerConnectionData : OPCConnectionObjectData { }
 
     public class FreeTextEditorConsumerData : EndpointData { }
+    [ContainmentLink(ConstantMembers.SettingsConsumerConnection)]
     public class FreeTextEditorConsumerConnectionData : ConnectionObjectData { }
 
     public class OPCUAConsumerData : EndpointData { }
+    [ContainmentLink(ConstantMembers.SettingsConsumerConnection)]
     public class OPCUAConsumerConnectionData : OPCConnectionObjectData { }
 }

@@ -1,0 +1,58 @@
+using System.Linq;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.UI.Controls;
+using Siemens.Welrator.Hmi.WinCCIDB.Common;
+using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common;
+using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData;
+using Xunit;
+
+namespace WinCCIDB.Tests
+{
+    public class DragDropTests
+    {
+        private const string SettingsLink = "Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.LinkData.Settings";
+
+        private static ISettingsData Settings(ICoreObject link)
+        {
+            return (ISettingsData)link.GetLinkedObject(SettingsLink, GetLinkedObjectsFlags._ContainmentOrLink).GetAttributeSet(typeof(ISettingsData));
+        }
+
+        private static string Name(ICoreObject coreObject)
+        {
+            return ((ICoreAttributes)coreObject.GetAttributeSet(typeof(ICoreAttributes))).Name;
+        }
+
+        [Fact]
+        public void PnvDropOfAProviderOnAnotherLinkReplacesItsProviderAfterYesAndKeepsItsConsumerConnection()
+        {
+            var fixture = new HostFixture();
+            ICoreObject target = fixture.CreateLink("A", 0, 2);
+            ICoreObject source = fixture.CreateLink("B", 5, 3);
+            ((ICoreAttributes)Settings(target).ConsumerConnectionType.GetAttributeSet(typeof(ICoreAttributes))).Name = "Kept";
+            ((ICoreAttributes)Settings(source).ProviderConnectionType.GetAttributeSet(typeof(ICoreAttributes))).Name = "Taken";
+            ((IConnectionName)Settings(target)).ConnectionName = "C";
+            ApplicationLogic.SingletonInstance.CreateConnection(fixture.Host.WorkingContext, (ICoreObject)Settings(target));
+            fixture.Host.Clipboard.Objects.Add(source.GetLinkedObject(ConstantMembers.Provider, GetLinkedObjectsFlags._ContainmentOrLink));
+            ICoreObject targetProvider = target.GetLinkedObject(ConstantMembers.Provider, GetLinkedObjectsFlags._ContainmentOrLink);
+
+            Assert.False(fixture.Host.IsEnabled(ConstantMembers.PnvNodeDragDropObject, new[] { source.GetLinkedObject(ConstantMembers.Consumer, GetLinkedObjectsFlags._ContainmentOrLink) }));
+            Assert.True(fixture.Host.IsEnabled(ConstantMembers.PnvNodeDragDropObject, new[] { targetProvider }));
+
+            fixture.Answer = MessageBoxDialogResult.No;
+            fixture.Host.Execute(ConstantMembers.PnvNodeDragDropObject, new[] { targetProvider });
+            Assert.Same(targetProvider, target.GetLinkedObject(ConstantMembers.Provider, GetLinkedObjectsFlags._ContainmentOrLink));
+            Assert.Equal(string.Format(Resources.COM_CoreProviderResX, "A"), fixture.Messages.Last());
+
+            fixture.Answer = MessageBoxDialogResult.Yes;
+            fixture.Host.Execute(ConstantMembers.PnvNodeDragDropObject, new[] { targetProvider });
+            Assert.IsType<WinCCUAProviderData>(target.GetLinkedObject(ConstantMembers.Provider, GetLinkedObjectsFlags._ContainmentOrLink));
+            Assert.IsType<WinCCUASettingsData>(Settings(target));
+            Assert.Equal("Taken", Name(Settings(target).ProviderConnectionType));
+            Assert.NotSame(Settings(source).ProviderConnectionType, Settings(target).ProviderConnectionType);
+            Assert.IsType<OPCDAConsumerConnectionData>(Settings(target).ConsumerConnectionType);
+            Assert.Equal("Kept", Name(Settings(target).ConsumerConnectionType));
+            Assert.Empty(CommonHelper.SingletonInstance.ConnectionsFromSettings((ICoreObject)Settings(target)));
+            Assert.IsType<WinCCUAProviderData>(source.GetLinkedObject(ConstantMembers.Provider, GetLinkedObjectsFlags._ContainmentOrLink));
+        }
+    }
+}
