@@ -4,6 +4,7 @@ using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.Hmi.WinCCIDB.Common;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData;
+using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Utilities.BrowsableGrid;
 using Xunit;
 
 namespace WinCCIDB.Tests
@@ -53,6 +54,41 @@ namespace WinCCIDB.Tests
             Assert.Equal("Kept", Name(Settings(target).ConsumerConnectionType));
             Assert.Empty(CommonHelper.SingletonInstance.ConnectionsFromSettings((ICoreObject)Settings(target)));
             Assert.IsType<WinCCUAProviderData>(source.GetLinkedObject(ConstantMembers.Provider, GetLinkedObjectsFlags._ContainmentOrLink));
+        }
+
+        [Fact]
+        public void ConnectionMappingDropSetsTheDestinationColumnAndConnectsWithinOneLinkOnly()
+        {
+            var fixture = new HostFixture();
+            ICoreObject link = fixture.CreateLink("L");
+            ICoreObject other = fixture.CreateLink("M");
+            ICoreObject sendReceive = fixture.CreateLink("S", 4, 0);
+            ICoreObject source = Settings(link).ProviderConnectionType;
+            ICoreObject destination = Settings(link).ConsumerConnectionType;
+            ((IColumnName)source).ColumnName = "Temp";
+            ((IDataType)source).DataType = "System.Int32";
+            ((IColumnName)Settings(sendReceive).ProviderConnectionType).ColumnName = "Byte";
+            ((IConnectionName)Settings(link)).ConnectionName = "C";
+            fixture.Host.Execute("Application.EditObject", new object[] { Settings(link) });
+            var row = new BrowsableItem(destination, 2);
+
+            fixture.Host.Clipboard.Objects.Add(source);
+            Assert.False(fixture.Host.IsEnabled("MyCommand.DragObject", new[] { new BrowsableItem(Settings(other).ConsumerConnectionType, 2) }));
+            Assert.False(fixture.Host.IsEnabled("MyCommand.DragObject", new[] { new BrowsableItem(Settings(link).ProviderConnectionType, 2) }));
+            fixture.Host.Clipboard.Objects[0] = Settings(sendReceive).ProviderConnectionType;
+            Assert.False(fixture.Host.IsEnabled("MyCommand.DragObject", new[] { new BrowsableItem(Settings(sendReceive).ConsumerConnectionType, 2) }));
+            fixture.Host.Clipboard.Objects[0] = Settings(other).ProviderConnectionType;
+            Assert.False(fixture.Host.IsEnabled("MyCommand.DragObject", new[] { new BrowsableItem(Settings(other).ConsumerConnectionType, 2) }));
+
+            fixture.Host.Clipboard.Objects[0] = source;
+            Assert.True(fixture.Host.IsEnabled("MyCommand.DragObject", new[] { row }));
+            fixture.Host.Execute("MyCommand.DragObject", new[] { row });
+
+            Assert.Equal("Temp", Name(destination));
+            Assert.Equal("Temp", ((IColumnName)destination).ColumnName);
+            Assert.Equal("Int32", ((IDataType)destination).DataType);
+            Assert.Equal(2, ((ISelectedIndex)destination).SelectedIndex);
+            Assert.Equal("C", Name(CommonHelper.SingletonInstance.ConnectionsFromSettings((ICoreObject)Settings(link)).Single()));
         }
     }
 }

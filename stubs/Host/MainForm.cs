@@ -37,7 +37,7 @@ namespace Host
         private readonly HostEnvironment m_Host;
         private readonly MenuStrip m_Menu = new MenuStrip();
         private readonly TreeView m_Tree = new TreeView { Dock = DockStyle.Fill, AllowDrop = true, HideSelection = false };
-        private readonly TabControl m_Editors = new TabControl { Dock = DockStyle.Fill };
+        private readonly TabControl m_Editors = new TabControl { Dock = DockStyle.Fill, AllowDrop = true };
         private readonly Dictionary<ToolStripMenuItem, string> m_Items = new Dictionary<ToolStripMenuItem, string>();
 
         public MainForm(HostEnvironment host)
@@ -86,6 +86,13 @@ namespace Host
                 TreeNode target = m_Tree.GetNodeAt(m_Tree.PointToClient(new Point(e.X, e.Y)));
                 if (target != null)
                     m_Host.Execute("PNVNode.DragDropObject", new[] { target.Tag });
+            };
+            m_Editors.DragOver += (s, e) =>
+            {
+                Point point = m_Editors.PointToClient(new Point(e.X, e.Y));
+                for (int i = 0; i < m_Editors.TabCount; i++)
+                    if (m_Editors.GetTabRect(i).Contains(point))
+                        m_Editors.SelectedIndex = i;
             };
             m_Editors.SelectedIndexChanged += (s, e) =>
             {
@@ -269,6 +276,11 @@ namespace Host
                     m_Host.Execute("MyCommand.DragObject", new[] { item });
             };
             TabPage page = new TabPage(coreObject.GetObjectType().Name) { Tag = coreObject };
+            page.VisibleChanged += (s, e) =>
+            {
+                for (int row = 0; row < keys.Count; row++)
+                    grid.Rows[row].Cells[1].Value = Convert.ToString(container[keys[row]].PropertyValue);
+            };
             page.Controls.Add(grid);
             m_Editors.TabPages.Add(page);
             m_Editors.SelectedTab = page;

@@ -79,9 +79,14 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData
     /// </summary>
     public class ConnectionObjectData : CoreObject, IDataType, IArrayType, IColumnName, ISelectedIndex
     {
+        /// <summary>
+        /// The column (or item) of a connection object that is not mapped yet
+        /// </summary>
+        public const string DefaultColumn = "<Default Column>";
+
         public string DataType { get { return Get<string>(); } set { Set(value); } }
         public bool ArrayType { get { return Get<bool>(); } set { Set(value); } }
-        public string ColumnName { get { return Get<string>(); } set { Set(value); } }
+        public string ColumnName { get { return Get<string>() ?? DefaultColumn; } set { Set(value); } }
         public int SelectedIndex { get { return Get<int>(); } set { Set(value); } }
     }
 
@@ -90,7 +95,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData
     /// </summary>
     public class OPCConnectionObjectData : ConnectionObjectData, IItemID, IOPCConnection
     {
-        public string ItemID { get { return Get<string>(); } set { Set(value); } }
+        public string ItemID { get { return Get<string>() ?? DefaultColumn; } set { Set(value); } }
         public bool IsOPCConnection { get { return true; } }
     }
 
