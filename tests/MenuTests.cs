@@ -97,6 +97,19 @@ namespace WinCCIDB.Tests
         }
 
         [Fact]
+        public void SettingsEditorRadioButtonSetsTheCustomNameOfTheSettings()
+        {
+            var fixture = new HostFixture();
+            ICoreObject settings = fixture.CreateLink("A").GetLinkedObject("Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.LinkData.Settings", GetLinkedObjectsFlags._ContainmentOrLink);
+            fixture.Host.Execute("Application.EditObject", new object[] { settings });
+            Control options = fixture.Host.OpenFrames.Single(f => f.ViewId == Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common.Constants.ConnectionMappingOptionsId).Starter.Control;
+
+            ((System.Windows.Forms.RadioButton)options.Controls.Find("NameEqualToTargetRadioButton", true).Single()).Checked = true;
+
+            Assert.Equal(Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common.CustomNameTypes.Consumer, ((ISettingsData)settings).CustomName);
+        }
+
+        [Fact]
         public void ExportThenImportRecreatesTheChosenLinksAndSkipsExistingNames()
         {
             var fixture = new HostFixture();
