@@ -49,12 +49,12 @@ namespace WinCCIDB.Tests
         }
 
         [Fact]
-        public void RenamingInANameBoxRefusesAnExistingName()
+        public void NameBoxesRenameLinksRefusingAnExistingNameAndFollowChangesMadeElsewhere()
         {
             var fixture = new HostFixture();
             fixture.Host.Execute(CommandID.ConfigurationMenu_AddLinkGraphic);
             ICoreObject link = fixture.CreateLink("A");
-            fixture.CreateLink("B", 1, 1);
+            ICoreObject other = fixture.CreateLink("B", 1, 1);
             TextBoxElement box = GraphicalLinks.LinkPathPoints.Keys.First();
 
             Raise(box.TextBox, "OnGotFocus", EventArgs.Empty);
@@ -66,6 +66,46 @@ namespace WinCCIDB.Tests
             box.Text = "Z";
             Raise(box.TextBox, "OnKeyDown", new KeyEventArgs(Keys.Return));
             Assert.Equal("Z", ((ICoreAttributes)link.GetAttributeSet(typeof(ICoreAttributes))).Name);
+
+            CommonHelper.SingletonInstance.RetrievePropertyContainer(other)[ConstantMembers.CoreAttName].PropertyValue = "Y";
+            Assert.Equal("Y", GraphicalLinks.LinkPathPoints.Keys.Last().Text);
+            ApplicationLogic.SingletonInstance.DeleteLink(fixture.Host.WorkingContext, other);
+            Assert.Equal("Z", GraphicalLinks.LinkPathPoints.Single(p => p.Value != null).Key.Text);
+        }
+
+        private class EditorRecorder : Host.IHostUi
+        {
+            public readonly System.Collections.Generic.List<ICoreObject> Opened = new System.Collections.Generic.List<ICoreObject>();
+            public void OpenPropertyEditor(ICoreObject coreObject) { Opened.Add(coreObject); }
+            public void ShowFrame(Host.ViewFrame frame) { }
+            public void ActivateFrame(Host.ViewFrame frame) { }
+            public void SelectNode(ICoreObject coreObject) { }
+            public void ProjectChanged() { }
+            public void ShowView(string viewId) { }
+        }
+
+        [Fact]
+        public void DroppingAConsumerBlockOnAProviderBlockMakesALinkAndDoubleClickOpensItsProvider()
+        {
+            var fixture = new HostFixture();
+            fixture.Host.Execute(CommandID.ConfigurationMenu_AddLinkGraphic);
+            var editors = new EditorRecorder();
+            fixture.Host.Ui = editors;
+            UIElement provider = GraphicalLinks.ProviderElements.Values.ElementAt(2);
+            UIElement consumer = GraphicalLinks.ConsumerElements.Values.ElementAt(4);
+
+            var drop = new DragEventArgs(new DataObject(consumer), 0, 0, 0, DragDropEffects.All, DragDropEffects.Link);
+            typeof(UIElement).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(provider, new object[] { drop });
+
+            ICoreObject link = fixture.Links.Cast<ICoreObject>().Single();
+            Assert.Equal("Link_1", ((ICoreAttributes)link.GetAttributeSet(typeof(ICoreAttributes))).Name);
+            Assert.IsType<Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.OPCDAProviderData>(link.GetLinkedObject(ConstantMembers.Provider, GetLinkedObjectsFlags._ContainmentOrLink));
+            Assert.IsType<Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.SendReceiveConsumerData>(link.GetLinkedObject(ConstantMembers.Consumer, GetLinkedObjectsFlags._ContainmentOrLink));
+            Assert.Equal("Link_1", GraphicalLinks.LinkPathPoints.Keys.Single().Text);
+
+            Raise(GraphicalLinks.LinkPathPoints.Keys.Single().TextBox, "OnGotFocus", EventArgs.Empty);
+            typeof(UIElement).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(provider, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
+            Assert.Same(link.GetLinkedObject(ConstantMembers.Provider, GetLinkedObjectsFlags._ContainmentOrLink), editors.Opened.Single());
         }
     }
 }
