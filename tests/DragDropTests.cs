@@ -90,5 +90,47 @@ namespace WinCCIDB.Tests
             Assert.Equal(2, ((ISelectedIndex)destination).SelectedIndex);
             Assert.Equal("C", Name(CommonHelper.SingletonInstance.ConnectionsFromSettings((ICoreObject)Settings(link)).Single()));
         }
+
+        /// <summary>Drops a row as the host does: the drag over it asks the target first.</summary>
+        private static void Drop(HostFixture fixture, BrowsableItem row)
+        {
+            Assert.True(fixture.Host.IsEnabled("MyCommand.DragObject", new[] { row }));
+            fixture.Host.Execute("MyCommand.DragObject", new[] { row });
+        }
+
+        [Fact]
+        public void ConnectionMappingDropHonoursReadOnlyTagsAndAsksBeforeMappingTheFirstByte()
+        {
+            var fixture = new HostFixture();
+            ICoreObject opc = fixture.CreateLink("O", 0, 2);
+            ICoreObject sendReceive = fixture.CreateLink("S", 0, 4);
+            foreach (ICoreObject link in new[] { opc, sendReceive })
+            {
+                ((IColumnName)Settings(link).ProviderConnectionType).ColumnName = "Temp";
+                ((IConnectionName)Settings(link)).ConnectionName = "C";
+            }
+            ICoreObject tag = Settings(opc).ConsumerConnectionType;
+            ((OPCDAConsumerConnectionData)tag).AccessRights = "Readable";
+            fixture.Host.Execute("Application.EditObject", new object[] { Settings(opc) });
+            fixture.Host.Clipboard.Objects.Add(Settings(opc).ProviderConnectionType);
+
+            Drop(fixture, new BrowsableItem(tag, 0));
+            Assert.Equal(Resources.COM_AccessRightWriteResX, fixture.Messages.Last());
+            Assert.Empty(CommonHelper.SingletonInstance.ConnectionsFromSettings((ICoreObject)Settings(opc)));
+            ((OPCDAConsumerConnectionData)tag).AccessRights = "Read/Write";
+            Drop(fixture, new BrowsableItem(tag, 0));
+            Assert.Equal("Temp", ((IItemID)tag).ItemID);
+            Assert.Single(CommonHelper.SingletonInstance.ConnectionsFromSettings((ICoreObject)Settings(opc)));
+
+            fixture.Host.Execute("Application.EditObject", new object[] { Settings(sendReceive) });
+            fixture.Host.Clipboard.Objects[0] = Settings(sendReceive).ProviderConnectionType;
+            var firstByte = new BrowsableItem(Settings(sendReceive).ConsumerConnectionType, 0);
+            fixture.AnswerDialogs(form => ((DialogWindow)form).RejectButton.PerformClick());
+            Drop(fixture, firstByte);
+            Assert.Empty(CommonHelper.SingletonInstance.ConnectionsFromSettings((ICoreObject)Settings(sendReceive)));
+            fixture.AnswerDialogs(form => ((DialogWindow)form).OkButton.PerformClick());
+            Drop(fixture, firstByte);
+            Assert.Single(CommonHelper.SingletonInstance.ConnectionsFromSettings((ICoreObject)Settings(sendReceive)));
+        }
     }
 }

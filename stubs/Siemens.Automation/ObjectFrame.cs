@@ -1,9 +1,11 @@
 // Stand-in for the host framework's object frame (Siemens.Automation.ObjectFrame*): core objects, links, attribute sets,
 // property containers, transactions, meta types and business logic. A model type derives from CoreObject, implements its
-// attribute-set interfaces with Get/Set, and names its read-only properties and business logic by attributes.
+// attribute-set interfaces with Get/Set (GetLink/SetLink for a property a relation holds), and names its read-only properties,
+// business logic and containment link by attributes; a property with a DisplayName is found under that name too.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -408,8 +410,25 @@ namespace Siemens.Automation.ObjectFrame
                     m_Attributes[key] = adapter;
                     m_Adapters[key] = adapter;
                     m_Keys.Add(key);
+                    AddDisplayName(property, adapter);
                 }
             }
+            foreach (PropertyInfo property in owner.GetType().GetProperties().Where(p => p.IsDefined(typeof(DisplayNameAttribute), true)))
+            {
+                ReflectionAdapter adapter = new ReflectionAdapter(owner, property, owner.GetType().FullName + "." + property.Name, false);
+                m_Attributes[adapter.PropertyName] = adapter;
+                m_Keys.Add(AddDisplayName(property, adapter));
+            }
+        }
+
+        /// <summary>A property with a display name is found under that name too; a model type's own property only under it.</summary>
+        private string AddDisplayName(PropertyInfo property, ReflectionAdapter adapter)
+        {
+            DisplayNameAttribute displayName = (DisplayNameAttribute)Attribute.GetCustomAttribute(property, typeof(DisplayNameAttribute), true);
+            if (displayName == null)
+                return null;
+            m_Adapters[displayName.DisplayName] = adapter;
+            return displayName.DisplayName;
         }
 
         public void Add(object logic)

@@ -75,9 +75,13 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common
                 return string.Empty;
             }
 
-            if (coreObject.GetAttributeSet(typeof(IItemID), false) != null)
+            IPropertyContainer container = RetrievePropertyContainer(coreObject);
+            foreach (string field in new[] { "First Byte", "Tag" })
             {
-                return typeof(IItemID).FullName + ".ItemID";
+                if (container != null && container[field] != null)
+                {
+                    return field;
+                }
             }
 
             if (coreObject.GetAttributeSet(typeof(IColumnName), false) != null)

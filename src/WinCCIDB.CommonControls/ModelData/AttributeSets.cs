@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common;
@@ -68,6 +69,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData
 
     public interface IItemID
     {
+        [DisplayName("Tag")]
         string ItemID { get; set; }
     }
 

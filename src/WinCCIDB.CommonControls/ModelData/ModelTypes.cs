@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Welrator.Hmi.WinCCIDB.BusinessLogic;
@@ -149,15 +150,27 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData
 
     public class OPCDAConsumerData : EndpointData { }
     [ContainmentLink(ConstantMembers.SettingsConsumerConnection)]
-    public class OPCDAConsumerConnectionData : OPCConnectionObjectData { }
+    public class OPCDAConsumerConnectionData : OPCConnectionObjectData
+    {
+        [DisplayName("Access rights")]
+        public string AccessRights { get { return Get<string>(); } set { Set(value); } }
+    }
 
     public class OPCXMLConsumerData : EndpointData { }
     [ContainmentLink(ConstantMembers.SettingsConsumerConnection)]
-    public class OPCXMLConsumerConnectionData : OPCConnectionObjectData { }
+    public class OPCXMLConsumerConnectionData : OPCConnectionObjectData
+    {
+        [DisplayName("Access rights")]
+        public string AccessRights { get { return Get<string>(); } set { Set(value); } }
+    }
 
     public class SendReceiveConsumerData : EndpointData { }
     [ContainmentLink(ConstantMembers.SettingsConsumerConnection)]
-    public class SendReceiveConsumerConnectionData : ConnectionObjectData { }
+    public class SendReceiveConsumerConnectionData : ConnectionObjectData
+    {
+        [DisplayName("First Byte")]
+        public string FirstByte { get { return Get<string>() ?? DefaultColumn; } set { Set(value); } }
+    }
 
     public class WinCCUAConsumerData : EndpointData { }
     [ContainmentLink(ConstantMembers.SettingsConsumerConnection)]
