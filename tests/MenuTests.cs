@@ -141,12 +141,19 @@ namespace WinCCIDB.Tests
             Assert.Equal(new[] { Resources.MM_RuntimeServiceMsg_ResX }, fixture.Messages);
 
             var titles = new List<string>();
-            bool okEnabled = true;
-            Action<Form> close = form => { titles.Add(form.Text); okEnabled &= ((DialogWindow)form).OkButton.Enabled; ((DialogWindow)form).RejectButton.PerformClick(); };
+            var okStates = new List<bool>();
+            Action<Form> close = form => { titles.Add(form.Text); ((DialogWindow)form).RejectButton.PerformClick(); };
+            Action<Form> runtime = form =>
+            {
+                okStates.Add(((DialogWindow)form).OkButton.Enabled);
+                form.Controls.Find("ConfigurationFileTextBox", true).Single().Text = "/tmp/idb.xml";
+                okStates.Add(((DialogWindow)form).OkButton.Enabled);
+                close(form);
+            };
             System.ServiceProcess.ServiceController.RunningServices.Add(ConstantMembers.IDBRTServiceName);
             try
             {
-                fixture.AnswerDialogs(close, close);
+                fixture.AnswerDialogs(runtime, close);
                 fixture.Host.Execute(CommandID.RuntimeMenu_RuntimeConfiguration);
                 fixture.Host.Execute(CommandID.HelpMenu_About);
             }
@@ -155,7 +162,7 @@ namespace WinCCIDB.Tests
                 System.ServiceProcess.ServiceController.RunningServices.Remove(ConstantMembers.IDBRTServiceName);
             }
             Assert.Equal(new[] { Resources.MenuBar_RuntimeMenu_RuntimeConfigurationResX, Resources.AboutWinCCIDBResX }, titles);
-            Assert.False(okEnabled);
+            Assert.Equal(new[] { false, true }, okStates);
             Assert.Single(fixture.Messages);
         }
     }
