@@ -11,11 +11,9 @@ namespace WinCCIDB.Tests
 {
     public class DragDropTests
     {
-        private const string SettingsLink = "Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.LinkData.Settings";
-
         private static ISettingsData Settings(ICoreObject link)
         {
-            return (ISettingsData)link.GetLinkedObject(SettingsLink, GetLinkedObjectsFlags._ContainmentOrLink).GetAttributeSet(typeof(ISettingsData));
+            return (ISettingsData)HostFixture.Settings(link).GetAttributeSet(typeof(ISettingsData));
         }
 
         private static string Name(ICoreObject coreObject)

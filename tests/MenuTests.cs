@@ -100,7 +100,7 @@ namespace WinCCIDB.Tests
         public void SettingsEditorRadioButtonSetsTheCustomNameOfTheSettings()
         {
             var fixture = new HostFixture();
-            ICoreObject settings = fixture.CreateLink("A").GetLinkedObject("Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.LinkData.Settings", GetLinkedObjectsFlags._ContainmentOrLink);
+            ICoreObject settings = HostFixture.Settings(fixture.CreateLink("A"));
             fixture.Host.Execute("Application.EditObject", new object[] { settings });
             Control options = fixture.Host.OpenFrames.Single(f => f.ViewId == Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common.Constants.ConnectionMappingOptionsId).Starter.Control;
 

@@ -72,6 +72,12 @@ namespace WinCCIDB.Tests
             };
         }
 
+        /// <summary>The settings object of a link.</summary>
+        public static ICoreObject Settings(ICoreObject link)
+        {
+            return link.GetLinkedObject("Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.LinkData.Settings", GetLinkedObjectsFlags._ContainmentOrLink);
+        }
+
         public void Dispose() { MessageBox.Answer = null; }
     }
 
@@ -86,7 +92,7 @@ namespace WinCCIDB.Tests
             ICoreObject link = fixture.CreateLink("Link_1");
             Assert.Equal("Link_1", ((ICoreAttributes)link.GetAttributeSet(typeof(ICoreAttributes), false)).Name);
             Assert.IsType<DatabaseProviderData>(link.GetLinkedObject(ConstantMembers.Provider, GetLinkedObjectsFlags._ContainmentOrLink));
-            ISettingsData settings = (ISettingsData)link.GetLinkedObject("Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.LinkData.Settings", GetLinkedObjectsFlags._ContainmentOrLink).GetAttributeSet(typeof(ISettingsData));
+            ISettingsData settings = (ISettingsData)HostFixture.Settings(link).GetAttributeSet(typeof(ISettingsData));
             Assert.IsType<DatabaseProviderConnectionData>(settings.ProviderConnectionType);
             Assert.IsType<DatabaseConsumerConnectionData>(settings.ConsumerConnectionType);
 
@@ -102,11 +108,6 @@ namespace WinCCIDB.Tests
 
     public class ConnectionTests
     {
-        private static ICoreObject Settings(ICoreObject link)
-        {
-            return link.GetLinkedObject("Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.LinkData.Settings", GetLinkedObjectsFlags._ContainmentOrLink);
-        }
-
         private static List<string> ConnectionNames(ICoreObject settings)
         {
             return CommonHelper.SingletonInstance.ConnectionsFromSettings(settings).Select(c => ((ICoreAttributes)c.GetAttributeSet(typeof(ICoreAttributes))).Name).ToList();
@@ -116,7 +117,7 @@ namespace WinCCIDB.Tests
         public void ConnectFromTheSettingsEditorCreatesConnectionsWithUniqueNamesAndCopies()
         {
             var fixture = new HostFixture();
-            ICoreObject settings = Settings(fixture.CreateLink("L"));
+            ICoreObject settings = HostFixture.Settings(fixture.CreateLink("L"));
             var settingsData = (ISettingsData)settings.GetAttributeSet(typeof(ISettingsData));
             ((ICoreAttributes)settingsData.ProviderConnectionType.GetAttributeSet(typeof(ICoreAttributes))).Name = "P";
             ((ICoreAttributes)settingsData.ConsumerConnectionType.GetAttributeSet(typeof(ICoreAttributes))).Name = "Q";
@@ -138,7 +139,7 @@ namespace WinCCIDB.Tests
         public void ConnectRefusesASecondWhereConnectionAndMatchesTheProviderArrayType()
         {
             var fixture = new HostFixture();
-            ICoreObject settings = Settings(fixture.CreateLink("L"));
+            ICoreObject settings = HostFixture.Settings(fixture.CreateLink("L"));
             var settingsData = (ISettingsData)settings.GetAttributeSet(typeof(ISettingsData));
             ((IActiveConsumer)settingsData.ConsumerConnectionType.GetAttributeSet(typeof(IActiveConsumer))).ActiveConsumer = ActiveConsumerView.Where;
             ((IConnectionName)settings.GetAttributeSet(typeof(IConnectionName))).ConnectionName = "C";
@@ -179,7 +180,7 @@ namespace WinCCIDB.Tests
         public void EditObjectOnAConnectionSelectsItAndModifyWritesTheEditBack()
         {
             var fixture = new HostFixture();
-            ICoreObject settings = Settings(fixture.CreateLink("L"));
+            ICoreObject settings = HostFixture.Settings(fixture.CreateLink("L"));
             var settingsData = (ISettingsData)settings.GetAttributeSet(typeof(ISettingsData));
             var providerName = (ICoreAttributes)settingsData.ProviderConnectionType.GetAttributeSet(typeof(ICoreAttributes));
             var consumerName = (ICoreAttributes)settingsData.ConsumerConnectionType.GetAttributeSet(typeof(ICoreAttributes));
@@ -207,7 +208,7 @@ namespace WinCCIDB.Tests
         public void ConnectionNameRefusesEmptyAndExistingNames()
         {
             var fixture = new HostFixture();
-            ICoreObject settings = Settings(fixture.CreateLink("L"));
+            ICoreObject settings = HostFixture.Settings(fixture.CreateLink("L"));
             ((IConnectionName)settings.GetAttributeSet(typeof(IConnectionName))).ConnectionName = "C";
             ApplicationLogic.SingletonInstance.CreateConnection(fixture.Host.WorkingContext, settings);
             var name = CommonHelper.SingletonInstance.RetrievePropertyContainer(settings)[typeof(IConnectionName).FullName + ".ConnectionName"];
@@ -226,7 +227,7 @@ namespace WinCCIDB.Tests
         public void PnvDeletesAConnectionAndAllConnectionsAfterYes()
         {
             var fixture = new HostFixture();
-            ICoreObject settings = Settings(fixture.CreateLink("L"));
+            ICoreObject settings = HostFixture.Settings(fixture.CreateLink("L"));
             ((IConnectionName)settings.GetAttributeSet(typeof(IConnectionName))).ConnectionName = "C";
             for (int i = 0; i < 3; i++)
                 ApplicationLogic.SingletonInstance.CreateConnection(fixture.Host.WorkingContext, settings);
@@ -247,7 +248,7 @@ namespace WinCCIDB.Tests
         public void DefaultConnectionNameFollowsTheChosenOption()
         {
             var fixture = new HostFixture();
-            ICoreObject settings = Settings(fixture.CreateLink("L"));
+            ICoreObject settings = HostFixture.Settings(fixture.CreateLink("L"));
             var settingsData = (ISettingsData)settings.GetAttributeSet(typeof(ISettingsData));
             ((ICoreAttributes)settingsData.ProviderConnectionType.GetAttributeSet(typeof(ICoreAttributes))).Name = "P";
             ((ICoreAttributes)settingsData.ConsumerConnectionType.GetAttributeSet(typeof(ICoreAttributes))).Name = "Q";
