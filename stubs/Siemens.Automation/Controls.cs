@@ -83,6 +83,7 @@ namespace Siemens.Automation.UI.Controls
         public ComboBoxDropDownListWidth ComoBoxDropDownListWidth { get; set; }
         public bool DisplayContextMenu { get; set; }
         public ImageList ImageList { get; set; }
+        public new int ItemHeight { get; set; }
         public new bool MouseHover { get; set; }
         public MultiLanguageString MultiLanguageText { get; set; }
         public string PromptText { get; set; }
