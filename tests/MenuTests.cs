@@ -39,7 +39,13 @@ namespace WinCCIDB.Tests
             var fixture = new HostFixture();
             Assert.IsType<NewLinkData>(fixture.Root.GetLinkedObject("Siemens.Automation.ObjectFrame.CoreDataContainer.NewLinkToProject", GetLinkedObjectsFlags._ContainmentOrLink));
             Assert.IsType<AddLinksGraphicalData>(fixture.Root.GetLinkedObject("Siemens.Automation.ObjectFrame.CoreDataContainer.LinkGraphicToProject", GetLinkedObjectsFlags._ContainmentOrLink));
+            Assert.False(fixture.Host.IsEnabled(CommandID.Application_SaveProject));
             fixture.CreateLink("A", 1, 2);
+            Assert.True(fixture.Host.IsEnabled(CommandID.Application_SaveProject));
+            fixture.Host.Execute(CommandID.Application_SaveProject);
+            Assert.False(fixture.Host.IsEnabled(CommandID.Application_SaveProject));
+            string newPath = fixture.Host.ProjectManager.CurrentProject.Path;
+            Assert.Single(ProjectStore.Load(newPath).ProjectContext.EnvironmentRootObject.GetLinkedObjects(ConstantMembers.Link, GetLinkedObjectsFlags._ContainmentOrLink));
             string path = Path.Combine(fixture.Host.ProjectDirectory, "saved.idbproj");
             fixture.Host.ChooseFile = save => path;
 
@@ -55,9 +61,15 @@ namespace WinCCIDB.Tests
             Assert.IsType<OPCDAConsumerData>(link.GetLinkedObject(ConstantMembers.Consumer, GetLinkedObjectsFlags._ContainmentOrLink));
             Assert.IsType<NewLinkData>(fixture.Root.GetLinkedObject("Siemens.Automation.ObjectFrame.CoreDataContainer.NewLinkToProject", GetLinkedObjectsFlags._ContainmentOrLink));
 
+            Assert.False(fixture.Host.IsEnabled(CommandID.Application_SaveProject));
+
             fixture.Host.Execute(CommandID.ProjectMenu_Delete);
             Assert.Null(fixture.Root);
             Assert.False(File.Exists(path));
+            fixture.Host.ChooseFile = save => newPath;
+            fixture.Host.Execute(CommandID.ProjectMenu_Delete);
+            Assert.False(File.Exists(newPath));
+            Assert.Equal(2, fixture.Messages.Count);
         }
 
         [Fact]

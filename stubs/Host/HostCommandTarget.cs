@@ -5,6 +5,7 @@ using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.UI.Controls;
 
 namespace Host
 {
@@ -65,20 +66,20 @@ namespace Host
                     projects.CurrentProject = null;
                     break;
                 case "Application.DeleteProject":
-                    done = project != null;
-                    if (done)
+                    string deletePath = project != null ? project.Path : m_Host.ChooseFile == null ? null : m_Host.ChooseFile(false);
+                    done = deletePath != null && MessageBox.Show("Delete the project '" + Path.GetFileNameWithoutExtension(deletePath) + "'?", null, "Delete project",
+                        MessageBoxButtons.YesNo, MessageBoxIcon.Question).MessageBoxDialogResult == MessageBoxDialogResult.Yes;
+                    if (done && project != null)
                     {
                         m_Host.CloseViews();
-                        if (File.Exists(project.Path))
-                            File.Delete(project.Path);
                         projects.CurrentProject = null;
                     }
+                    if (done && File.Exists(deletePath))
+                        File.Delete(deletePath);
                     break;
                 case "Common.Delete":
                     foreach (CoreObject coreObject in command.CommandObjects.OfType<CoreObject>().ToList())
                         coreObject.Delete();
-                    if (project != null)
-                        project.IsModified = true;
                     break;
                 case "Application.EditObject":
                     return m_Host.EditObject(command);

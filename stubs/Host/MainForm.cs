@@ -9,6 +9,7 @@ using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common;
+using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData;
 using Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Utilities.BrowsableGrid;
 
 namespace Host
@@ -28,10 +29,14 @@ namespace Host
             new[] { "Help", Commands.CommandID.HelpMenu_About, Commands.CommandID.HelpMenu_ShowHelp }
         };
 
-        private static readonly string[] s_NodeCommands =
+        /// <summary>The PNV commands, each offered on its own kind of node (the project node has no object).</summary>
+        private static readonly Dictionary<string, Func<TreeNode, bool>> s_NodeCommands = new Dictionary<string, Func<TreeNode, bool>>
         {
-            Commands.CommandID.PNV_LinkNode_Delete, Commands.CommandID.PNV_LinkNode_ExportLinks, Commands.CommandID.PNV_LinkNode_AddLinksXml,
-            Commands.CommandID.PNV_ConnectionNode_Delete, Commands.CommandID.PNV_ConnectionList_DeleteAllConnections
+            { Commands.CommandID.PNV_LinkNode_Delete, node => node.Tag is LinkData },
+            { Commands.CommandID.PNV_LinkNode_ExportLinks, node => node.Tag is LinkData || node.Parent == null },
+            { Commands.CommandID.PNV_LinkNode_AddLinksXml, node => node.Tag is LinkData || node.Parent == null },
+            { Commands.CommandID.PNV_ConnectionNode_Delete, node => node.Tag is ConnectionData },
+            { Commands.CommandID.PNV_ConnectionList_DeleteAllConnections, node => node.Tag is ConnectionListData }
         };
 
         private readonly HostEnvironment m_Host;
@@ -64,11 +69,17 @@ namespace Host
             MainMenuStrip = m_Menu;
 
             ContextMenuStrip context = new ContextMenuStrip();
-            foreach (string id in s_NodeCommands)
+            foreach (string id in s_NodeCommands.Keys)
                 context.Items.Add(Item(id, () => m_Tree.SelectedNode == null ? null : m_Tree.SelectedNode.Tag));
-            context.Opening += (s, e) => UpdateItems();
+            context.Opening += (s, e) =>
+            {
+                UpdateItems();
+                foreach (ToolStripMenuItem item in context.Items)
+                    item.Available = m_Tree.SelectedNode != null && s_NodeCommands[m_Items[item]](m_Tree.SelectedNode);
+                e.Cancel = !context.Items.Cast<ToolStripItem>().Any(item => item.Available);
+            };
             m_Tree.ContextMenuStrip = context;
-            m_Tree.NodeMouseClick += (s, e) => m_Tree.SelectedNode = e.Node;
+            m_Tree.MouseDown += (s, e) => m_Tree.SelectedNode = m_Tree.GetNodeAt(e.Location) ?? m_Tree.SelectedNode;
             m_Tree.NodeMouseDoubleClick += (s, e) => { if (e.Node.Tag is ICoreObject) m_Host.Execute("Application.EditObject", new[] { e.Node.Tag }); };
             m_Tree.ItemDrag += (s, e) =>
             {

@@ -166,7 +166,7 @@ namespace Siemens.Automation.CommonServices
 
         public string Path { get; set; }
         public CoreContext ProjectContext { get; private set; }
-        public bool IsModified { get; set; }
+        public bool IsModified { get { return ProjectContext.IsModified; } set { ProjectContext.IsModified = value; } }
     }
 
     public interface IProjectManager

@@ -189,8 +189,12 @@ namespace Siemens.Automation.ObjectFrame
                 m_Transactions.Pop();
         }
 
+        /// <summary>True once an object was created, deleted, linked or written; saving or opening the project clears it.</summary>
+        public bool IsModified { get; set; }
+
         internal void Record(Action undo)
         {
+            IsModified = true;
             if (m_Transactions.Count > 0)
                 m_Transactions.Peek().Record(undo);
         }
