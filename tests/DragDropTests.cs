@@ -70,6 +70,7 @@ namespace WinCCIDB.Tests
             fixture.Host.Execute("Application.EditObject", new object[] { Settings(link) });
             var row = new BrowsableItem(destination, 2);
 
+            Assert.False(fixture.Host.IsEnabled("MyCommand.DragObject", new[] { row }));
             fixture.Host.Clipboard.Objects.Add(source);
             Assert.False(fixture.Host.IsEnabled("MyCommand.DragObject", new[] { new BrowsableItem(Settings(other).ConsumerConnectionType, 2) }));
             Assert.False(fixture.Host.IsEnabled("MyCommand.DragObject", new[] { new BrowsableItem(Settings(link).ProviderConnectionType, 2) }));
@@ -87,6 +88,8 @@ namespace WinCCIDB.Tests
             Assert.Equal("Int32", ((IDataType)destination).DataType);
             Assert.Equal(2, ((ISelectedIndex)destination).SelectedIndex);
             Assert.Equal("C", Name(CommonHelper.SingletonInstance.ConnectionsFromSettings((ICoreObject)Settings(link)).Single()));
+            fixture.Host.Clipboard.Objects.Clear();
+            Assert.False(fixture.Host.IsEnabled("MyCommand.DragObject", new[] { row }));
         }
 
         /// <summary>Drops a row as the host does: the drag over it asks the target first.</summary>

@@ -133,6 +133,11 @@ namespace WinCCIDB.Tests
             Assert.Equal("P", data.ShortDescProvider);
             Assert.NotSame(settingsData.ProviderConnectionType, data.ProviderConnectionType);
             Assert.Same(settings, CommonHelper.SingletonInstance.SettingsFromConnection(connection));
+
+            fixture.Host.CloseViews();
+            settingsData.SelectedConnections = new SelectedConnectionsList { "C" };
+            CommonHelper.SingletonInstance.RetrievePropertyContainer(connection)[ConstantMembers.CoreAttName].PropertyValue = "D";
+            Assert.Equal(new[] { "C" }, settingsData.SelectedConnections);
         }
 
         [Fact]

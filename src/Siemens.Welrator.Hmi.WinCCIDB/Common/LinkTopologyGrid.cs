@@ -608,11 +608,13 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
         /// </returns>
         private bool SpecifyLinkPathPoints(Point initialPosition, Point firstBend, Point secondBend, Point finalPosition)
         {
-            if (this.SpecifyGridPoints(initialPosition.X, firstBend.X, firstBend.Y, true))
+            int firstLineEnd = firstBend.X, secondLineEnd = secondBend.Y, thirdLineEnd = finalPosition.X;
+
+            if (this.SpecifyGridPoints(initialPosition.X, ref firstLineEnd, firstBend.Y, true))
             {
-                if (this.SpecifyGridPoints(firstBend.Y, secondBend.Y, firstBend.X, false))
+                if (this.SpecifyGridPoints(firstBend.Y, ref secondLineEnd, firstBend.X, false))
                 {
-                    if (this.SpecifyGridPoints(secondBend.X, finalPosition.X, secondBend.Y, true))
+                    if (this.SpecifyGridPoints(secondBend.X, ref thirdLineEnd, secondBend.Y, true))
                     {
                         this.m_LinksGrid[firstBend.X][firstBend.Y] = GridPointState.Bend;
                         this.m_LinksGrid[secondBend.X][secondBend.Y] = GridPointState.Bend;
@@ -621,14 +623,14 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
                     }
                     else
                     {
-                        this.ResetLinkPathPoints(secondBend.X, finalPosition.X, secondBend.Y, true);
+                        this.ResetLinkPathPoints(secondBend.X, thirdLineEnd, secondBend.Y, true);
                     }
                 }
 
-                this.ResetLinkPathPoints(firstBend.Y, secondBend.Y, firstBend.X, false);
+                this.ResetLinkPathPoints(firstBend.Y, secondLineEnd, firstBend.X, false);
             }
 
-            this.ResetLinkPathPoints(initialPosition.X, firstBend.X, firstBend.Y, true);
+            this.ResetLinkPathPoints(initialPosition.X, firstLineEnd, firstBend.Y, true);
 
             return false;
         }
@@ -637,11 +639,11 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
         /// Assigns Grid points to link lines.
         /// </summary>
         /// <param name="initialPosition">The point along a single axis from where splits starts.</param>
-        /// <param name="finalPosition">The point along a single axis where split ends.</param>
+        /// <param name="finalPosition">The point along a single axis where split ends; set to the initial position when no point is assigned.</param>
         /// <param name="staticPosition">The point along the perpendicular axis where the line is fixed.</param>
         /// <param name="isHorizontal">if set to <c>true</c> (lineType = Horizontal).</param>
         /// <returns>A single link path point</returns>
-        private bool SpecifyGridPoints(int initialPosition, int finalPosition, int staticPosition, bool isHorizontal)
+        private bool SpecifyGridPoints(int initialPosition, ref int finalPosition, int staticPosition, bool isHorizontal)
         {
             int sign = 1;
             try
@@ -654,6 +656,18 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
             }
 
             bool isFinalPosGreater = finalPosition > initialPosition;
+
+            for (int variable = initialPosition; variable <= finalPosition == isFinalPosGreater; variable += sign)
+            {
+                GridPointState linePoint = isHorizontal ? this.m_LinksGrid[variable][staticPosition] : this.m_LinksGrid[staticPosition][variable];
+
+                if (linePoint == GridPointState.CrossSection || linePoint == GridPointState.Bend ||
+                    linePoint == (isHorizontal ? GridPointState.Horizontal : GridPointState.Vertical))
+                {
+                    finalPosition = initialPosition;
+                    return false;
+                }
+            }
 
             for (int variable = initialPosition; variable <= finalPosition == isFinalPosGreater; variable += sign)
             {
@@ -720,7 +734,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
             {
                 sign = (finalPosition - initialPosition) / Math.Abs(finalPosition - initialPosition);
             }
-            catch (OverflowException)
+            catch (ArithmeticException)
             {
                 sign = 0;
             }

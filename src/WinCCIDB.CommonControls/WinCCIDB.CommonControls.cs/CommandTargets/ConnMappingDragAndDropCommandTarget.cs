@@ -202,6 +202,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommandTargets
 			try
 			{
 				m_SourceBrowsableList = Utilities.ApplicationHelper.SingletonInstance.GetClipboardData(command);
+				m_DestinationCoreObject = m_SourceCoreObject = null;
 				if (0 < command.CommandObjects.Count && null != m_SourceBrowsableList && 0 < m_SourceBrowsableList.Length)
 				{
                      IServiceProvider sp = command.CommandObjects[0] as IServiceProvider;
@@ -219,6 +220,9 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommandTargets
 			        }
 					m_ColInfo = new ConnectionColumnMgr(m_SourceBrowsableList, m_DestinationCoreObject);
 				}
+
+				if (null == m_DestinationCoreObject || null == m_SourceCoreObject)
+					return false;
 
 	            m_DestinationObjectName = m_DestinationCoreObject.GetObjectType().Name;
 				m_SourceObjectName = m_SourceCoreObject.GetObjectType().Name;

@@ -679,6 +679,14 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
             {
                 m_SelectedConnectionAdap.PropertyChanged -= new EventHandler<PropertyAdapterUpdateEventArgs>(SelectedConnection_PropertyChanged);
             }
+
+            if (m_ConnectionObjAdapPairs != null)
+            {
+                foreach (IPropertyAdapter connectionNameAdapter in m_ConnectionObjAdapPairs.Values)
+                {
+                    connectionNameAdapter.PropertyChanged -= new EventHandler<PropertyAdapterUpdateEventArgs>(Connections_PropertyChanged);
+                }
+            }
         }
 
         /// <summary>
