@@ -14,7 +14,6 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommonControls
         {
             public const string ProjectMenu_New = ConstantMembers.ProjectMenuNewCommand;
             public const string ProjectMenu_Open = ConstantMembers.ProjectMenuOpenCommand;
-            public const string ProjectMenu_Save = ConstantMembers.ApplicationSaveProject;
             public const string ProjectMenu_SaveAs = ConstantMembers.ProjectMenuSaveAsCommand;
             public const string ProjectMenu_Close = ConstantMembers.ProjectMenuCloseCommand;
             public const string ProjectMenu_Delete = ConstantMembers.ProjectMenuDeleteCommand;

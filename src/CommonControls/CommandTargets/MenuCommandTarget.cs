@@ -149,7 +149,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommandTargets
                     updateUI.Enabled = true;
                     break;
 
-                case Commands.CommandID.ProjectMenu_Save:
+                case Commands.CommandID.Application_SaveProject:
                     IProjectManager projManager = WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.ProjectManager", true) as IProjectManager;
                     if (projManager != null && projManager.CurrentProject != null)
                     {
