@@ -332,61 +332,61 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Utilities
         {
             switch (modelObject)
             {
-                case ModelObjectTypes.OSProvider:
+                case ModelObjectTypes.DatabaseProviderData:
                     return NewLink.ProviderList.Keys.ElementAt(0);
 
-                case ModelObjectTypes.AlarmProvider:
+                case ModelObjectTypes.DyDatabaseProviderData:
                     return NewLink.ProviderList.Keys.ElementAt(1);
 
-                case ModelObjectTypes.ArchiveTagsLongTerm:
+                case ModelObjectTypes.OPCDAProviderData:
                     return NewLink.ProviderList.Keys.ElementAt(2);
 
-                case ModelObjectTypes.GraphicalObject:
+                case ModelObjectTypes.OPCXMLProviderData:
                     return NewLink.ProviderList.Keys.ElementAt(3);
 
-                case ModelObjectTypes.OtherProvider:
+                case ModelObjectTypes.SendReceiveProviderData:
                     return NewLink.ProviderList.Keys.ElementAt(4);
 
-                case ModelObjectTypes.TagProvider:
+                case ModelObjectTypes.WinCCUAProviderData:
                     return NewLink.ProviderList.Keys.ElementAt(5);
 
-                case ModelObjectTypes.ArchiveTagsShortTerm:
+                case ModelObjectTypes.WinCCOLEDBProviderData:
                     return NewLink.ProviderList.Keys.ElementAt(6);
 
-                case ModelObjectTypes.UserAdminProvider:
+                case ModelObjectTypes.OPCUAProviderData:
                     return NewLink.ProviderList.Keys.ElementAt(7);
 
-                case ModelObjectTypes.OSConsumer:
+                case ModelObjectTypes.DatabaseConsumerData:
                     return NewLink.ConsumerList.Keys.ElementAt(0);
 
-                case ModelObjectTypes.AlarmNotification:
+                case ModelObjectTypes.DyDatabaseConsumerData:
                     return NewLink.ConsumerList.Keys.ElementAt(1);
 
-                case ModelObjectTypes.S7AlarmViewTagNotification:
+                case ModelObjectTypes.OPCDAConsumerData:
                     return NewLink.ConsumerList.Keys.ElementAt(2);
 
-                case ModelObjectTypes.S7AlarmViewUserNotification:
+                case ModelObjectTypes.OPCXMLConsumerData:
                     return NewLink.ConsumerList.Keys.ElementAt(3);
 
-                case ModelObjectTypes.GraphicalObjectNotification:
+                case ModelObjectTypes.SendReceiveConsumerData:
                     return NewLink.ConsumerList.Keys.ElementAt(4);
 
-                case ModelObjectTypes.S7TagViewNotification:
+                case ModelObjectTypes.WinCCUAConsumerData:
                     return NewLink.ConsumerList.Keys.ElementAt(5);
 
-                case ModelObjectTypes.LongTermArchiveViewNotification:
+                case ModelObjectTypes.CSVConsumerData:
                     return NewLink.ConsumerList.Keys.ElementAt(6);
 
-                case ModelObjectTypes.ReportNotification:
+                case ModelObjectTypes.ExcelConsumerData:
                     return NewLink.ConsumerList.Keys.ElementAt(7);
 
-                case ModelObjectTypes.ShortTermArchiveViewNotification:
+                case ModelObjectTypes.IDBOPCServerConsumerData:
                     return NewLink.ConsumerList.Keys.ElementAt(8);
 
-                case ModelObjectTypes.StandardTagViewNotification:
+                case ModelObjectTypes.FreeTextEditorConsumerData:
                     return NewLink.ConsumerList.Keys.ElementAt(9);
 
-                case ModelObjectTypes.UserAdminViewNotification:
+                case ModelObjectTypes.OPCUAConsumerData:
                     return NewLink.ConsumerList.Keys.ElementAt(10);
                     
                 default:
@@ -402,61 +402,61 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Utilities
         {
             switch (modelObject)
             {
-                case ModelObjectTypes.OSProvider:
+                case ModelObjectTypes.DatabaseProviderData:
                     return NewLink.ProviderIconList.ElementAt(0).Value;
 
-                case ModelObjectTypes.AlarmProvider:
+                case ModelObjectTypes.DyDatabaseProviderData:
                     return NewLink.ProviderIconList.ElementAt(1).Value;
 
-                case ModelObjectTypes.ArchiveTagsLongTerm:
+                case ModelObjectTypes.OPCDAProviderData:
                     return NewLink.ProviderIconList.ElementAt(2).Value;
 
-                case ModelObjectTypes.GraphicalObject:
+                case ModelObjectTypes.OPCXMLProviderData:
                     return NewLink.ProviderIconList.ElementAt(3).Value;
 
-                case ModelObjectTypes.OtherProvider:
+                case ModelObjectTypes.SendReceiveProviderData:
                     return NewLink.ProviderIconList.ElementAt(4).Value;
 
-                case ModelObjectTypes.TagProvider:
+                case ModelObjectTypes.WinCCUAProviderData:
                     return NewLink.ProviderIconList.ElementAt(5).Value;
 
-                case ModelObjectTypes.ArchiveTagsShortTerm:
+                case ModelObjectTypes.WinCCOLEDBProviderData:
                     return NewLink.ProviderIconList.ElementAt(6).Value;
 
-                case ModelObjectTypes.UserAdminProvider:
+                case ModelObjectTypes.OPCUAProviderData:
                     return NewLink.ProviderIconList.ElementAt(7).Value;
 
-                case ModelObjectTypes.OSConsumer:
+                case ModelObjectTypes.DatabaseConsumerData:
                     return NewLink.ConsumerIconList.ElementAt(0).Value;
 
-                case ModelObjectTypes.AlarmNotification:
+                case ModelObjectTypes.DyDatabaseConsumerData:
                     return NewLink.ConsumerIconList.ElementAt(1).Value;
 
-                case ModelObjectTypes.S7AlarmViewTagNotification:
+                case ModelObjectTypes.OPCDAConsumerData:
                     return NewLink.ConsumerIconList.ElementAt(2).Value;
 
-                case ModelObjectTypes.S7AlarmViewUserNotification:
+                case ModelObjectTypes.OPCXMLConsumerData:
                     return NewLink.ConsumerIconList.ElementAt(3).Value;
 
-                case ModelObjectTypes.GraphicalObjectNotification:
+                case ModelObjectTypes.SendReceiveConsumerData:
                     return NewLink.ConsumerIconList.ElementAt(4).Value;
 
-                case ModelObjectTypes.S7TagViewNotification:
+                case ModelObjectTypes.WinCCUAConsumerData:
                     return NewLink.ConsumerIconList.ElementAt(5).Value;
 
-                case ModelObjectTypes.LongTermArchiveViewNotification:
+                case ModelObjectTypes.CSVConsumerData:
                     return NewLink.ConsumerIconList.ElementAt(6).Value;
 
-                case ModelObjectTypes.ReportNotification:
+                case ModelObjectTypes.ExcelConsumerData:
                     return NewLink.ConsumerIconList.ElementAt(7).Value;
 
-                case ModelObjectTypes.ShortTermArchiveViewNotification:
+                case ModelObjectTypes.IDBOPCServerConsumerData:
                     return NewLink.ConsumerIconList.ElementAt(8).Value;
 
-                case ModelObjectTypes.StandardTagViewNotification:
+                case ModelObjectTypes.FreeTextEditorConsumerData:
                     return NewLink.ConsumerIconList.ElementAt(9).Value;
 
-                case ModelObjectTypes.UserAdminViewNotification:
+                case ModelObjectTypes.OPCUAConsumerData:
                     return NewLink.ConsumerIconList.ElementAt(10).Value;
 
                 default:

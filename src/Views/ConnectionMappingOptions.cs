@@ -31,9 +31,9 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
             IPropertyContainer PropertyCon = CommonHelper.SingletonInstance.RetrievePropertyContainer(m_CoreObject);
             if (PropertyCon != null)
             {
-                NameEqualToSourceRadioButton.Tag = "Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Settings.CustomNameOptions" + "##" + CustomNameTypes.AutoTarget.ToString();
-                NameEqualToTargetRadioButton.Tag = "Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Settings.CustomNameOptions" + "##" + CustomNameTypes.TargetToSource.ToString();
-                NameEqualToTargetSourceRadioButton.Tag = "Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Settings.CustomNameOptions" + "##" + CustomNameTypes.SourceToTarget.ToString();
+                NameEqualToSourceRadioButton.Tag = "Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Settings.CustomNameOptions" + "##" + CustomNameTypes.NameEqualToSource.ToString();
+                NameEqualToTargetRadioButton.Tag = "Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Settings.CustomNameOptions" + "##" + CustomNameTypes.NameEqualToTarget.ToString();
+                NameEqualToTargetSourceRadioButton.Tag = "Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Settings.CustomNameOptions" + "##" + CustomNameTypes.NameEqualToTargetSource.ToString();
 
                 m_ViewAdapter = new ViewAdapter();
                 m_ViewAdapter.CreateFacades(this, PropertyCon);

@@ -29,14 +29,14 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
         private static Dictionary<ModelObjectTypes, ProviderElement> s_ProviderElements
             = new Dictionary<ModelObjectTypes, ProviderElement>() 
             { 
-                {ModelObjectTypes.SCALE,new ProviderElement(ModelObjectTypes.SCALE)},  
-                {ModelObjectTypes.UATAGPROVIDER,new ProviderElement(ModelObjectTypes.UATAGPROVIDER)},
-                {ModelObjectTypes.OPCDATAACCESSTAGPROVIDER,new ProviderElement(ModelObjectTypes.OPCDATAACCESSTAGPROVIDER)},
-                {ModelObjectTypes.PROJECT,new ProviderElement(ModelObjectTypes.PROJECT)},
-                {ModelObjectTypes.SERVER,new ProviderElement(ModelObjectTypes.SERVER)},
-                {ModelObjectTypes.INTERNALCONNECTION,new ProviderElement(ModelObjectTypes.INTERNALCONNECTION)},
-                {ModelObjectTypes.EXTERNALOBJECTCOLUMN,new ProviderElement(ModelObjectTypes.EXTERNALOBJECTCOLUMN)},
-                {ModelObjectTypes.SCALETABLE,new ProviderElement(ModelObjectTypes.SCALETABLE)},
+                {ModelObjectTypes.DatabaseProviderData,new ProviderElement(ModelObjectTypes.DatabaseProviderData)},  
+                {ModelObjectTypes.DyDatabaseProviderData,new ProviderElement(ModelObjectTypes.DyDatabaseProviderData)},
+                {ModelObjectTypes.OPCDAProviderData,new ProviderElement(ModelObjectTypes.OPCDAProviderData)},
+                {ModelObjectTypes.OPCXMLProviderData,new ProviderElement(ModelObjectTypes.OPCXMLProviderData)},
+                {ModelObjectTypes.SendReceiveProviderData,new ProviderElement(ModelObjectTypes.SendReceiveProviderData)},
+                {ModelObjectTypes.WinCCUAProviderData,new ProviderElement(ModelObjectTypes.WinCCUAProviderData)},
+                {ModelObjectTypes.WinCCOLEDBProviderData,new ProviderElement(ModelObjectTypes.WinCCOLEDBProviderData)},
+                {ModelObjectTypes.OPCUAProviderData,new ProviderElement(ModelObjectTypes.OPCUAProviderData)},
             };
 
         internal static Dictionary<ModelObjectTypes, ProviderElement> ProviderElements { get { return s_ProviderElements; } }
@@ -44,17 +44,17 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
         private static Dictionary<ModelObjectTypes, ConsumerElement> s_ConsumerElements
             = new Dictionary<ModelObjectTypes, ConsumerElement>() 
             { 
-                {ModelObjectTypes.CHARACTERSET,new ConsumerElement(ModelObjectTypes.CHARACTERSET)},
-                {ModelObjectTypes.LANGUAGE,new ConsumerElement(ModelObjectTypes.LANGUAGE)},  
-                {ModelObjectTypes.ANALOGFORMATTING,new ConsumerElement(ModelObjectTypes.ANALOGFORMATTING)},
-                {ModelObjectTypes.APPLICATION,new ConsumerElement(ModelObjectTypes.APPLICATION)},
-                {ModelObjectTypes.CHANNEL,new ConsumerElement(ModelObjectTypes.CHANNEL)},
-                {ModelObjectTypes.CHANNELCONNECTION,new ConsumerElement(ModelObjectTypes.CHANNELCONNECTION)},
-                {ModelObjectTypes.ANALOGDISPLAYVALUE,new ConsumerElement(ModelObjectTypes.ANALOGDISPLAYVALUE)},
-                {ModelObjectTypes.ACTIVATIONPROFILEANALOG,new ConsumerElement(ModelObjectTypes.ACTIVATIONPROFILEANALOG)},
-                {ModelObjectTypes.UNIT,new ConsumerElement(ModelObjectTypes.UNIT)},
-                {ModelObjectTypes.MESSAGE,new ConsumerElement(ModelObjectTypes.MESSAGE)},
-                {ModelObjectTypes.DISCRETEDISPLAYVALUE,new ConsumerElement(ModelObjectTypes.DISCRETEDISPLAYVALUE)},
+                {ModelObjectTypes.DatabaseConsumerData,new ConsumerElement(ModelObjectTypes.DatabaseConsumerData)},
+                {ModelObjectTypes.DyDatabaseConsumerData,new ConsumerElement(ModelObjectTypes.DyDatabaseConsumerData)},  
+                {ModelObjectTypes.OPCDAConsumerData,new ConsumerElement(ModelObjectTypes.OPCDAConsumerData)},
+                {ModelObjectTypes.OPCXMLConsumerData,new ConsumerElement(ModelObjectTypes.OPCXMLConsumerData)},
+                {ModelObjectTypes.SendReceiveConsumerData,new ConsumerElement(ModelObjectTypes.SendReceiveConsumerData)},
+                {ModelObjectTypes.WinCCUAConsumerData,new ConsumerElement(ModelObjectTypes.WinCCUAConsumerData)},
+                {ModelObjectTypes.CSVConsumerData,new ConsumerElement(ModelObjectTypes.CSVConsumerData)},
+                {ModelObjectTypes.ExcelConsumerData,new ConsumerElement(ModelObjectTypes.ExcelConsumerData)},
+                {ModelObjectTypes.IDBOPCServerConsumerData,new ConsumerElement(ModelObjectTypes.IDBOPCServerConsumerData)},
+                {ModelObjectTypes.FreeTextEditorConsumerData,new ConsumerElement(ModelObjectTypes.FreeTextEditorConsumerData)},
+                {ModelObjectTypes.OPCUAConsumerData,new ConsumerElement(ModelObjectTypes.OPCUAConsumerData)},
             };
 
         internal static Dictionary<ModelObjectTypes, ConsumerElement> ConsumerElements { get { return s_ConsumerElements; } }
@@ -161,24 +161,24 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
         /// </summary>
         private void InitializeLinkComponents()
         {
-            s_ProviderElements[ModelObjectTypes.UATAGPROVIDER].DependentElement = s_ProviderElements[ModelObjectTypes.SCALE];
-            s_ProviderElements[ModelObjectTypes.OPCDATAACCESSTAGPROVIDER].DependentElement = s_ProviderElements[ModelObjectTypes.UATAGPROVIDER];
-            s_ProviderElements[ModelObjectTypes.PROJECT].DependentElement = s_ProviderElements[ModelObjectTypes.OPCDATAACCESSTAGPROVIDER];
-            s_ProviderElements[ModelObjectTypes.SERVER].DependentElement = s_ProviderElements[ModelObjectTypes.PROJECT];
-            s_ProviderElements[ModelObjectTypes.INTERNALCONNECTION].DependentElement = s_ProviderElements[ModelObjectTypes.SERVER];
-            s_ProviderElements[ModelObjectTypes.EXTERNALOBJECTCOLUMN].DependentElement = s_ProviderElements[ModelObjectTypes.INTERNALCONNECTION];
-            s_ProviderElements[ModelObjectTypes.SCALETABLE].DependentElement = s_ProviderElements[ModelObjectTypes.EXTERNALOBJECTCOLUMN];
+            s_ProviderElements[ModelObjectTypes.DyDatabaseProviderData].DependentElement = s_ProviderElements[ModelObjectTypes.DatabaseProviderData];
+            s_ProviderElements[ModelObjectTypes.OPCDAProviderData].DependentElement = s_ProviderElements[ModelObjectTypes.DyDatabaseProviderData];
+            s_ProviderElements[ModelObjectTypes.OPCXMLProviderData].DependentElement = s_ProviderElements[ModelObjectTypes.OPCDAProviderData];
+            s_ProviderElements[ModelObjectTypes.SendReceiveProviderData].DependentElement = s_ProviderElements[ModelObjectTypes.OPCXMLProviderData];
+            s_ProviderElements[ModelObjectTypes.WinCCUAProviderData].DependentElement = s_ProviderElements[ModelObjectTypes.SendReceiveProviderData];
+            s_ProviderElements[ModelObjectTypes.WinCCOLEDBProviderData].DependentElement = s_ProviderElements[ModelObjectTypes.WinCCUAProviderData];
+            s_ProviderElements[ModelObjectTypes.OPCUAProviderData].DependentElement = s_ProviderElements[ModelObjectTypes.WinCCOLEDBProviderData];
 
-            s_ConsumerElements[ModelObjectTypes.LANGUAGE].DependentElement = s_ConsumerElements[ModelObjectTypes.CHARACTERSET];
-            s_ConsumerElements[ModelObjectTypes.ANALOGFORMATTING].DependentElement = s_ConsumerElements[ModelObjectTypes.LANGUAGE];
-            s_ConsumerElements[ModelObjectTypes.APPLICATION].DependentElement = s_ConsumerElements[ModelObjectTypes.ANALOGFORMATTING];
-            s_ConsumerElements[ModelObjectTypes.CHANNEL].DependentElement = s_ConsumerElements[ModelObjectTypes.APPLICATION];
-            s_ConsumerElements[ModelObjectTypes.CHANNELCONNECTION].DependentElement = s_ConsumerElements[ModelObjectTypes.CHANNEL];
-            s_ConsumerElements[ModelObjectTypes.ANALOGDISPLAYVALUE].DependentElement = s_ConsumerElements[ModelObjectTypes.CHANNELCONNECTION];
-            s_ConsumerElements[ModelObjectTypes.ACTIVATIONPROFILEANALOG].DependentElement = s_ConsumerElements[ModelObjectTypes.ANALOGDISPLAYVALUE];
-            s_ConsumerElements[ModelObjectTypes.UNIT].DependentElement = s_ConsumerElements[ModelObjectTypes.ACTIVATIONPROFILEANALOG];
-            s_ConsumerElements[ModelObjectTypes.MESSAGE].DependentElement = s_ConsumerElements[ModelObjectTypes.UNIT];
-            s_ConsumerElements[ModelObjectTypes.DISCRETEDISPLAYVALUE].DependentElement = s_ConsumerElements[ModelObjectTypes.MESSAGE];
+            s_ConsumerElements[ModelObjectTypes.DyDatabaseConsumerData].DependentElement = s_ConsumerElements[ModelObjectTypes.DatabaseConsumerData];
+            s_ConsumerElements[ModelObjectTypes.OPCDAConsumerData].DependentElement = s_ConsumerElements[ModelObjectTypes.DyDatabaseConsumerData];
+            s_ConsumerElements[ModelObjectTypes.OPCXMLConsumerData].DependentElement = s_ConsumerElements[ModelObjectTypes.OPCDAConsumerData];
+            s_ConsumerElements[ModelObjectTypes.SendReceiveConsumerData].DependentElement = s_ConsumerElements[ModelObjectTypes.OPCXMLConsumerData];
+            s_ConsumerElements[ModelObjectTypes.WinCCUAConsumerData].DependentElement = s_ConsumerElements[ModelObjectTypes.SendReceiveConsumerData];
+            s_ConsumerElements[ModelObjectTypes.CSVConsumerData].DependentElement = s_ConsumerElements[ModelObjectTypes.WinCCUAConsumerData];
+            s_ConsumerElements[ModelObjectTypes.ExcelConsumerData].DependentElement = s_ConsumerElements[ModelObjectTypes.CSVConsumerData];
+            s_ConsumerElements[ModelObjectTypes.IDBOPCServerConsumerData].DependentElement = s_ConsumerElements[ModelObjectTypes.ExcelConsumerData];
+            s_ConsumerElements[ModelObjectTypes.FreeTextEditorConsumerData].DependentElement = s_ConsumerElements[ModelObjectTypes.IDBOPCServerConsumerData];
+            s_ConsumerElements[ModelObjectTypes.OPCUAConsumerData].DependentElement = s_ConsumerElements[ModelObjectTypes.FreeTextEditorConsumerData];
 
             ResetLinkCount();
 

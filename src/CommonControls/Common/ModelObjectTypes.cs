@@ -1,7 +1,7 @@
 namespace Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common
 {
     /// <summary>
-    /// The kinds of provider and consumer, named as their model types; the view and helper names are aliases of them.
+    /// The kinds of provider and consumer, named as their model types.
     /// </summary>
     public enum ModelObjectTypes
     {
@@ -25,27 +25,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common
         ExcelConsumerData,
         IDBOPCServerConsumerData,
         FreeTextEditorConsumerData,
-        OPCUAConsumerData,
-
-        SCALE = DatabaseProviderData, OSProvider = DatabaseProviderData,
-        UATAGPROVIDER = DyDatabaseProviderData, AlarmProvider = DyDatabaseProviderData,
-        OPCDATAACCESSTAGPROVIDER = OPCDAProviderData, ArchiveTagsLongTerm = OPCDAProviderData,
-        PROJECT = OPCXMLProviderData, GraphicalObject = OPCXMLProviderData,
-        SERVER = SendReceiveProviderData, OtherProvider = SendReceiveProviderData,
-        INTERNALCONNECTION = WinCCUAProviderData, TagProvider = WinCCUAProviderData,
-        EXTERNALOBJECTCOLUMN = WinCCOLEDBProviderData, ArchiveTagsShortTerm = WinCCOLEDBProviderData,
-        SCALETABLE = OPCUAProviderData, UserAdminProvider = OPCUAProviderData,
-        CHARACTERSET = DatabaseConsumerData, OSConsumer = DatabaseConsumerData,
-        LANGUAGE = DyDatabaseConsumerData, AlarmNotification = DyDatabaseConsumerData,
-        ANALOGFORMATTING = OPCDAConsumerData, S7AlarmViewTagNotification = OPCDAConsumerData,
-        APPLICATION = OPCXMLConsumerData, S7AlarmViewUserNotification = OPCXMLConsumerData,
-        CHANNEL = SendReceiveConsumerData, GraphicalObjectNotification = SendReceiveConsumerData,
-        CHANNELCONNECTION = WinCCUAConsumerData, S7TagViewNotification = WinCCUAConsumerData,
-        ANALOGDISPLAYVALUE = CSVConsumerData, LongTermArchiveViewNotification = CSVConsumerData,
-        ACTIVATIONPROFILEANALOG = ExcelConsumerData, ReportNotification = ExcelConsumerData,
-        UNIT = IDBOPCServerConsumerData, ShortTermArchiveViewNotification = IDBOPCServerConsumerData,
-        MESSAGE = FreeTextEditorConsumerData, StandardTagViewNotification = FreeTextEditorConsumerData,
-        DISCRETEDISPLAYVALUE = OPCUAConsumerData, UserAdminViewNotification = OPCUAConsumerData
+        OPCUAConsumerData
     }
 
     /// <summary>
@@ -57,8 +37,8 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common
         Consumer,
         ProviderToConsumer,
 
-        NameEqualToSource = Provider, AutoTarget = Provider,
-        NameEqualToTarget = Consumer, TargetToSource = Consumer,
-        NameEqualToTargetSource = ProviderToConsumer, SourceToTarget = ProviderToConsumer
+        NameEqualToSource = Provider,
+        NameEqualToTarget = Consumer,
+        NameEqualToTargetSource = ProviderToConsumer
     }
 }
