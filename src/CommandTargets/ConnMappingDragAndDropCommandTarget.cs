@@ -47,8 +47,8 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommandTargets
 
 			CommandResult cmdResult = new CommandResult(CommandReturnCodes.Fail);
 
-			string sCommndId = command.CommandID;
-			if (sCommndId.Equals("MyCommand.DragObject", StringComparison.Ordinal))
+			string sCommandId = command.CommandID;
+			if (sCommandId.Equals("MyCommand.DragObject", StringComparison.Ordinal))
 			{
                                 try
                                 {
@@ -106,7 +106,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommandTargets
                                                     {
                                                         m_ColInfo.SetBrowsableInfo(m_SourceCoreObject);
                                                     }
-                                                    m_ColInfo.VailidateConnectionName(m_DestinationCoreObject);
+                                                    m_ColInfo.ValidateConnectionName(m_DestinationCoreObject);
                                                     ApplicationLogic.SingletonInstance.ExecuteCommand(WorkingContext, "ConfigurationMenu.ConnectCommand", null,
 		                                        null);
                                                 }
@@ -140,8 +140,8 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommandTargets
 			if (null == updateUI)
 				throw new ArgumentNullException("updateUI");
 
-			string sCommndId = command.CommandID;
-			if (sCommndId.Equals("MyCommand.DragObject", StringComparison.Ordinal))
+			string sCommandId = command.CommandID;
+			if (sCommandId.Equals("MyCommand.DragObject", StringComparison.Ordinal))
 			{
 				try
 				{

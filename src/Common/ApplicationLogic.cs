@@ -26,7 +26,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
         #region "Declarations"
 
         //Create static object of ApplicationLogic class.
-        private static ApplicationLogic s_SingletonBackgroundInstance = new ApplicationLogic();
+        private static ApplicationLogic s_SingletonInstance = new ApplicationLogic();
         internal const string EditorFrameGroup = "EditorFrameGroup";
 
         private const string m_Expand = "Expand";
@@ -39,7 +39,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
         {
             get
             {
-                return s_SingletonBackgroundInstance;
+                return s_SingletonInstance;
             }
         }
         #endregion

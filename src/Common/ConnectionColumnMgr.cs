@@ -72,12 +72,12 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
                     if ((pc != null) && (srcCoreObject.GetObjectType() != null))
                     {
 
-                        string orgin = CommonHelper.SingletonInstance.GetObjectType(srcCoreObject, srcCoreObject.GetObjectType().Name);
+                        string origin = CommonHelper.SingletonInstance.GetObjectType(srcCoreObject, srcCoreObject.GetObjectType().Name);
 
-                        if (!string.IsNullOrEmpty(orgin))
+                        if (!string.IsNullOrEmpty(origin))
                         {
-                            m_SourceDataType = CommonHelper.SingletonInstance.GetDatatype(pc, orgin);
-                            m_SourceColumnName = pc[orgin].PropertyValue.ToString();
+                            m_SourceDataType = CommonHelper.SingletonInstance.GetDatatype(pc, origin);
+                            m_SourceColumnName = pc[origin].PropertyValue.ToString();
                         }
                     }
 
@@ -164,7 +164,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
         /// Validate connection name
         /// </summary>
         /// <param name="coreObject">core object</param>
-        public void VailidateConnectionName(ICoreObject coreObject)
+        public void ValidateConnectionName(ICoreObject coreObject)
         {
             if (coreObject == null)
             {

@@ -104,7 +104,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
         /// <param name="e">Paint event args</param>
         protected override void OnPaint(PaintEventArgs e)
         {
-            SetBorderColorWidth(3);
+            SetBorderColor(3);
 
             base.OnPaint(e);
         }

@@ -32,7 +32,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
         /// <summary>
         /// Icon displayed in the element
         /// </summary>
-        private Icon m_IconResourceId;
+        private Icon m_Icon;
 
         /// <summary>
         /// Resource manager for the displayed text
@@ -66,7 +66,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
 
             m_ObjectType = objectType;
             m_ResourceId = ApplicationHelper.SingletonInstance.ResourceIdForModelType(objectType);
-            m_IconResourceId = ApplicationHelper.SingletonInstance.IconForModelType(objectType);
+            m_Icon = ApplicationHelper.SingletonInstance.IconForModelType(objectType);
             m_Resources = new ResourceManager(typeof(Siemens.Welrator.Hmi.WinCCIDB.Common.Resources));
             m_BorderColor = ConstantMembers.LinkColor;
         }
@@ -150,9 +150,9 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
                     Brushes.White,
                     container.DisplayRectangle);
 
-                if (m_IconResourceId != null)
+                if (m_Icon != null)
                 {
-                    e.Graphics.DrawIcon(m_IconResourceId, 35, 45);
+                    e.Graphics.DrawIcon(m_Icon, 35, 45);
                 }
 
                 // Draw text again to make the text visible
@@ -240,7 +240,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
         /// Sets the color for the link [connection] when the element in this path is selected
         /// </summary>
         /// <param name="index">index of the link path point to check</param>
-        protected void SetBorderColorWidth(int index)
+        protected void SetBorderColor(int index)
         {
             // Link clicked 
             TextBoxElement linkTextBox = GraphicalLinks.LinkPathPoints.Keys.FirstOrDefault(textbox => textbox.Text == GraphicalLinks.SelectedLink || textbox.Focused);

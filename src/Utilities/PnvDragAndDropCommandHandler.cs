@@ -180,7 +180,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Utilities
 
                   if (objProject != null && !string.IsNullOrEmpty(objectTypeName))
                   {
-                     IObjectTypeInfo taget = objProject.Context.Meta.GetObjectType(objectTypeName);
+                     IObjectTypeInfo connectionType = objProject.Context.Meta.GetObjectType(objectTypeName);
 
                      // Get the setting link again from the destination
                      settingsToProviderConsumerLink = m_DestLinkCoreInstance.GetLinkedObject(
@@ -197,7 +197,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Utilities
                         ApplicationLogic.DeleteCoreObject(m_WorkingContext, coreSettingsToProviderConsumerConnection);
 
                         // Create instance of target object type.
-                        settingsToProviderConsumerLink.Context.CreateInstance(taget, settingsToProviderConsumerLink);
+                        settingsToProviderConsumerLink.Context.CreateInstance(connectionType, settingsToProviderConsumerLink);
 
                         // Again get the type link
                         coreSettingsToProviderConsumerConnection = settingsToProviderConsumerLink.GetLinkedObject(ConsumerConnectionLinkName,
@@ -268,9 +268,9 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Utilities
     #endregion
     #region Class Functions
 
-      private void CopyCollectionValues(ICoreObject destSettingsConsumerConnection, Hashtable setingConsumerConnection)
+      private void CopyCollectionValues(ICoreObject destSettingsConsumerConnection, Hashtable settingConsumerConnection)
       {
-         if (destSettingsConsumerConnection != null && setingConsumerConnection != null && setingConsumerConnection.Count > 0)
+         if (destSettingsConsumerConnection != null && settingConsumerConnection != null && settingConsumerConnection.Count > 0)
          {
             // Copy all the attribute set.
             IPropertyContainer propertyContainer = CommonHelper.SingletonInstance.RetrievePropertyContainer(destSettingsConsumerConnection);
@@ -278,10 +278,10 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Utilities
             {
                if (propertyContainer[CoreAttributesNameProperty] != null && !propertyContainer[CoreAttributesNameProperty].ReadOnly)
                {
-                  propertyContainer[CoreAttributesNameProperty].PropertyValue = setingConsumerConnection[CoreAttributesNameProperty];
+                  propertyContainer[CoreAttributesNameProperty].PropertyValue = settingConsumerConnection[CoreAttributesNameProperty];
                }
 
-               foreach (DictionaryEntry de in setingConsumerConnection)
+               foreach (DictionaryEntry de in settingConsumerConnection)
                {
                   IPropertyAdapter property = propertyContainer[de.Key.ToString()];
                   if (property != null && de.Value != null)

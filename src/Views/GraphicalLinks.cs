@@ -85,7 +85,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
         /// <summary>
         /// Link selection property adapter
         /// </summary>
-        private IPropertyAdapter m_RefreshGrdiAdapter = null;
+        private IPropertyAdapter m_RefreshGridAdapter = null;
 
         /// <summary>
         ///     Collection of property containers
@@ -131,8 +131,8 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
             IPropertyContainer propertyContainer = CommonHelper.SingletonInstance.RetrievePropertyContainer(
                                                                                                 projectGraphicNodes
                                                                                                );
-            m_RefreshGrdiAdapter = propertyContainer[ConstantMembers.RefreshLinkExpression];
-            m_RefreshGrdiAdapter.PropertyChanged += RefreshGrdiAdapter_PropertyChanged;
+            m_RefreshGridAdapter = propertyContainer[ConstantMembers.RefreshLinkExpression];
+            m_RefreshGridAdapter.PropertyChanged += RefreshGridAdapter_PropertyChanged;
 
             this.m_LinkTopologyGrid.ElementResize += ResizeElement;
             this.m_LinkTopologyGrid.IncrementGridColumn += IncrementBlockLocation;
@@ -605,10 +605,10 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
         private void DisposeFields()
         {
             //Removing Refresh link event
-            if (m_RefreshGrdiAdapter != null)
+            if (m_RefreshGridAdapter != null)
             {
-                m_RefreshGrdiAdapter.PropertyChanged -= RefreshGrdiAdapter_PropertyChanged;
-                m_RefreshGrdiAdapter = null;
+                m_RefreshGridAdapter.PropertyChanged -= RefreshGridAdapter_PropertyChanged;
+                m_RefreshGridAdapter = null;
             }
             //Clearing link name event
             if (m_LinkObjNameAdapPairs != null)
@@ -775,9 +775,9 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
                                                                             );
                             if (projectToLinks != null)
                             {
-                                ICoreObject project = projectToLinks.GetAt(linkIndex);
+                                ICoreObject link = projectToLinks.GetAt(linkIndex);
                                 IPropertyContainer pcHost = CommonHelper.SingletonInstance.RetrievePropertyContainer(
-                                                                                                                    project
+                                                                                                                    link
                                                                                                                     );
                                 pcHost[ConstantMembers.CoreAttName].PropertyValue = s_SelectedLink = link_name.Text.Trim();
                                 CommonHelper.RefreshGlobalToolBar(this.m_WorkContext);
@@ -828,7 +828,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
 
         #region EVENTS
 
-        private void RefreshGrdiAdapter_PropertyChanged(object sender, PropertyAdapterUpdateEventArgs e)
+        private void RefreshGridAdapter_PropertyChanged(object sender, PropertyAdapterUpdateEventArgs e)
         {
             ResetLinkCount();
             this.m_LinkTopologyGrid.ResetGrid();
@@ -1046,10 +1046,10 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
         /// </summary>
         private void LinkName_PropertyChanged(object sender, PropertyAdapterUpdateEventArgs e)
         {
-            IPropertyAdapter changedPopupText = sender as IPropertyAdapter;
-            if (changedPopupText != null && m_LinkObjNameAdapPairs.Values.Contains(changedPopupText))
+            IPropertyAdapter changedNameAdapter = sender as IPropertyAdapter;
+            if (changedNameAdapter != null && m_LinkObjNameAdapPairs.Values.Contains(changedNameAdapter))
             {
-                string changedValue = Convert.ToString(changedPopupText.PropertyValue,Thread.CurrentThread.CurrentCulture);
+                string changedValue = Convert.ToString(changedNameAdapter.PropertyValue,Thread.CurrentThread.CurrentCulture);
                 ICoreObjectCollection projectToLinks = m_ProjectCoreObject
                                                        .GetLinkedObjects(
                                                                             GraphicalLinkConstants.ProjectLink,
@@ -1057,7 +1057,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
                                                                             GetLinkedObjectsFlags.Sybords |
                                                                             GetLinkedObjectsFlags.Checkouted
                                                                         );
-                int index = projectToLinks.IndexOf(m_LinkObjNameAdapPairs.Keys.ElementAt(m_LinkObjNameAdapPairs.Values.ToList().IndexOf(changedPopupText)));
+                int index = projectToLinks.IndexOf(m_LinkObjNameAdapPairs.Keys.ElementAt(m_LinkObjNameAdapPairs.Values.ToList().IndexOf(changedNameAdapter)));
                 if (index < s_LinkPathPoints.Count && index > -1)
                 {
                     if (s_SelectedLink.Equals(s_LinkPathPoints.Keys.ElementAt(index).Text.Trim()))

@@ -119,16 +119,16 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
                 rtConfigDoc.XmlResolver = null;
                 rtConfigDoc.Load(filePath);
 
-                String opentTextBoxFileName = ((Siemens.Automation.UI.Controls.TextBox)(this.m_RuntimeConfigurationControl.Controls.Find(m_RuntimeConfigurationControl.ConfigFileTextBoxName, true)[0])).Text;
+                String configFileName = ((Siemens.Automation.UI.Controls.TextBox)(this.m_RuntimeConfigurationControl.Controls.Find(m_RuntimeConfigurationControl.ConfigFileTextBoxName, true)[0])).Text;
 
-                if (string.IsNullOrEmpty(opentTextBoxFileName) || !File.Exists(opentTextBoxFileName))
+                if (string.IsNullOrEmpty(configFileName) || !File.Exists(configFileName))
                 {
                     m_RuntimeConfigurationDialog.Close();
                     return;
                 }
 
                 XmlNode autoStartFile = rtConfigDoc.DocumentElement.SelectSingleNode("AutoStartFile");
-                autoStartFile.InnerText = opentTextBoxFileName;
+                autoStartFile.InnerText = configFileName;
              
                 XmlNode autoConnectTime = rtConfigDoc.DocumentElement.SelectSingleNode("AutoStartZeit");
                 string time = ((Siemens.Automation.UI.Controls.NumericUpDown)(this.m_RuntimeConfigurationControl.Controls.Find("SecondsNumericUpDown", true)[0])).Value.ToString(CultureInfo.CreateSpecificCulture("en-US"));
@@ -161,7 +161,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
                 }
                 
                 rtConfigDoc.Save(filePath);
-                Utilities.IDBRTServiceDataWrapper.NativeMethods.SetServiceData(isAutoConnect, isAutoTrace, Convert.ToInt32(time, CultureInfo.CreateSpecificCulture("en-US")), new BStrWrapper(opentTextBoxFileName));
+                Utilities.IDBRTServiceDataWrapper.NativeMethods.SetServiceData(isAutoConnect, isAutoTrace, Convert.ToInt32(time, CultureInfo.CreateSpecificCulture("en-US")), new BStrWrapper(configFileName));
             }
             catch
             {
