@@ -34,11 +34,11 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
                 {
                     Positions = new Dictionary<Point, bool>();
                     int xStart = 140;
-                    if (Location.X - 120 - 224 > 140)
+                    if (Location.X - ConstantMembers.OrgConsumerElementXSize - ConstantMembers.ProviderConsumerXSpan > 140)
                     {
-                        xStart = Location.X - 120 - 224;
+                        xStart = Location.X - ConstantMembers.OrgConsumerElementXSize - ConstantMembers.ProviderConsumerXSpan;
                     }
-                    for (int yOffset = Size.Height - 20; yOffset > 0; yOffset -= 20)
+                    for (int yOffset = Size.Height - ConstantMembers.GridSpacing; yOffset > 0; yOffset -= ConstantMembers.GridSpacing)
                     {
                         Positions.Add(new Point(xStart, Location.Y + yOffset), false);
                     }
@@ -104,7 +104,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
         /// <param name="e">Paint event args</param>
         protected override void OnPaint(PaintEventArgs e)
         {
-            SetBorderColor(3);
+            SetBorderColor(ConstantMembers.ConsumerPointIndex);
 
             base.OnPaint(e);
         }

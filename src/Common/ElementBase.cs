@@ -59,7 +59,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
         /// </summary>
         protected ElementBase(Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Common.ModelObjectTypes objectType)
         {
-            Size = new Size(120, 100);
+            Size = new Size(ConstantMembers.BlockWidth, ConstantMembers.BlockHeight);
             BackColor = Color.Black;
             ForeColor = Color.Black;
             AllowDrop = true;
@@ -179,7 +179,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
         /// <param name="e">Event args</param>
         private void DependentElement_DimensionChanged(object sender, EventArgs e)
         {
-            Location = new Point(DependentElement.Location.X, DependentElement.Bottom + 20);
+            Location = new Point(DependentElement.Location.X, DependentElement.Bottom + ConstantMembers.GridSpacing);
         }
 
         /// <summary>

@@ -197,7 +197,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
 
             try
             {
-                int i = (prov.First().Y / 20);
+                int i = (prov.First().Y / ConstantMembers.GridSpacing);
 
                 for (; i < this.GridRowCount; i++)
                 {
@@ -205,23 +205,23 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
 
                     for (int k = 0; k < cons.Count(); k++)
                     {
-                        int l = cons.ElementAt(k).Y / 20;
+                        int l = cons.ElementAt(k).Y / ConstantMembers.GridSpacing;
                         int[] firstBends = this.PossibleFirstBends(j);
 
                         if (j != l && firstBends.Length != 0 && this.CalculateLinkPath(new Point(0, j), new Point(this.GridColumnCount - 1, l), ref linkPathPoints))
                         {
-                            linkPathPoints[0] = new Point(0, j);
+                            linkPathPoints[ConstantMembers.ProviderPointIndex] = new Point(0, j);
                             Point[] temp = new Point[4];
                             linkPathPoints.CopyTo(temp, 0);
 
                             for (int m = 0; linkPathPoints.Length == 4 && m < 4; m++)
                             {
-                                linkPathPoints[m].X = linkPathPoints[m].X * 20;
-                                linkPathPoints[m].Y = linkPathPoints[m].Y * 20;
+                                linkPathPoints[m].X = linkPathPoints[m].X * ConstantMembers.GridSpacing;
+                                linkPathPoints[m].Y = linkPathPoints[m].Y * ConstantMembers.GridSpacing;
                             }
 
-                            if (prov.Contains(linkPathPoints[0]) && cons.Contains(linkPathPoints[3]) &&
-                                this.SpecifyLinkPathPoints(temp[0], temp[1], temp[2], temp[3]))
+                            if (prov.Contains(linkPathPoints[ConstantMembers.ProviderPointIndex]) && cons.Contains(linkPathPoints[ConstantMembers.ConsumerPointIndex]) &&
+                                this.SpecifyLinkPathPoints(temp[ConstantMembers.ProviderPointIndex], temp[ConstantMembers.FirstBendIndex], temp[ConstantMembers.SecondBendIndex], temp[ConstantMembers.ConsumerPointIndex]))
                             {
                                 return true;
                             }
@@ -229,8 +229,8 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
                             {
                                 if (start.Y == 0 && end.Y == 0)
                                 {
-                                    start = linkPathPoints[3];
-                                    end = linkPathPoints[0];
+                                    start = linkPathPoints[ConstantMembers.ConsumerPointIndex];
+                                    end = linkPathPoints[ConstantMembers.ProviderPointIndex];
                                 }
                             }
                         }
@@ -437,13 +437,13 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
 
             if (this.CheckForFirstBendPoint(firstBends, initialPosition.Y, finalPosition, ref linkPathPoints))
             {
-                linkPathPoints[0] = initialPosition;
+                linkPathPoints[ConstantMembers.ProviderPointIndex] = initialPosition;
 
-                if (linkPathPoints[0].X == linkPathPoints[1].X ||
-                    linkPathPoints[1].Y == linkPathPoints[2].Y ||
-                    linkPathPoints[2].X == linkPathPoints[3].X)
+                if (linkPathPoints[ConstantMembers.ProviderPointIndex].X == linkPathPoints[ConstantMembers.FirstBendIndex].X ||
+                    linkPathPoints[ConstantMembers.FirstBendIndex].Y == linkPathPoints[ConstantMembers.SecondBendIndex].Y ||
+                    linkPathPoints[ConstantMembers.SecondBendIndex].X == linkPathPoints[ConstantMembers.ConsumerPointIndex].X)
                 {
-                    linkPathPoints[0] = linkPathPoints[1] = linkPathPoints[2] = linkPathPoints[3] = new Point(0, 0);
+                    linkPathPoints[ConstantMembers.ProviderPointIndex] = linkPathPoints[ConstantMembers.FirstBendIndex] = linkPathPoints[ConstantMembers.SecondBendIndex] = linkPathPoints[ConstantMembers.ConsumerPointIndex] = new Point(0, 0);
                     return false;
                 }
 
@@ -495,7 +495,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
 
                 if (this.CheckForSecondBend(firstBend, finalPosition, ref linkPathPoints))
                 {
-                    linkPathPoints[1] = firstBend;
+                    linkPathPoints[ConstantMembers.FirstBendIndex] = firstBend;
                     return true;
                 }
             }
@@ -539,13 +539,13 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
                     }
                 }
 
-                linkPathPoints[2] = new Point(firstBend.X, finalPosition.Y);
+                linkPathPoints[ConstantMembers.SecondBendIndex] = new Point(firstBend.X, finalPosition.Y);
             }
-            while (!this.CheckForFinalPoint(linkPathPoints[2], ref finalPosition));
+            while (!this.CheckForFinalPoint(linkPathPoints[ConstantMembers.SecondBendIndex], ref finalPosition));
 
-            linkPathPoints[3] = finalPosition;
+            linkPathPoints[ConstantMembers.ConsumerPointIndex] = finalPosition;
 
-            if (this.m_LinksGrid[linkPathPoints[2].X][linkPathPoints[2].Y] == GridPointState.None)
+            if (this.m_LinksGrid[linkPathPoints[ConstantMembers.SecondBendIndex].X][linkPathPoints[ConstantMembers.SecondBendIndex].Y] == GridPointState.None)
             {
                 return true;
             }

@@ -104,7 +104,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
         /// <param name="e">A <see cref="T:System.Windows.Forms.PaintEventArgs" /> that contains the event data.</param>
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
         {
-            this.SetBorderColor(0);
+            this.SetBorderColor(ConstantMembers.ProviderPointIndex);
             base.OnPaint(e);
         }
     }

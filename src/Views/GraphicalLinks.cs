@@ -445,18 +445,18 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
                     {
                         if (this.m_LinkTopologyGrid.GetLinkPath(source_element, dest_element, ref pathPoints))
                         {
-                            source_element.PositionOccupied(pathPoints[0]);
-                            dest_element.PositionOccupied(pathPoints[3]);
+                            source_element.PositionOccupied(pathPoints[ConstantMembers.ProviderPointIndex]);
+                            dest_element.PositionOccupied(pathPoints[ConstantMembers.ConsumerPointIndex]);
                             TextBoxElement nameFormElement = s_LinkPathPoints.Keys.ElementAt<TextBoxElement>(iteratorIndex);
                             nameFormElement.Text = availableLink.Name;
-                            nameFormElement.Size = new Size(ConstantMembers.ProviderConsumerXSpan - 24, ConstantMembers.ElementYSpan - 2);
+                            nameFormElement.Size = new Size(ConstantMembers.LinkNameWidth, ConstantMembers.ElementYSpan - 2);
                             nameFormElement.TextAlign = HorizontalAlignment.Center;
                             nameFormElement.TextMaxLength = 128;
                             nameFormElement.BorderColor = Color.Black;
                             nameFormElement.BorderWidth = new Siemens.Automation.UI.Controls.NCPaintSupport.BorderWidth(1, 1, 1, 1);
                             m_LinkNamesHostElement.ChildUIElements.Add(nameFormElement);
                             s_LinkPathPoints[nameFormElement] = pathPoints;
-                            nameFormElement.Location = new Point(12, (pathPoints[0].Y - ((ConstantMembers.ElementYSpan - 2) / 2)));
+                            nameFormElement.Location = new Point(ConstantMembers.LinkNameHorizontalPosition, (pathPoints[ConstantMembers.ProviderPointIndex].Y - ((ConstantMembers.ElementYSpan - 2) / 2)));
                         }
                         else
                             return;
@@ -549,9 +549,9 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
                     Point[] elementPoint = s_LinkPathPoints[s_LinkPathPoints.Keys.ElementAt(index)];
                     if (elementPoint != null && elementPoint.Length == 4)
                     {
-                        elementPoint[1] = new Point(elementPoint[1].X - decreaseColumnCount, elementPoint[1].Y);
-                        elementPoint[2] = new Point(elementPoint[2].X - decreaseColumnCount, elementPoint[2].Y);
-                        elementPoint[3] = new Point(elementPoint[3].X - decreaseColumnCount, elementPoint[3].Y);
+                        elementPoint[ConstantMembers.FirstBendIndex] = new Point(elementPoint[ConstantMembers.FirstBendIndex].X - decreaseColumnCount, elementPoint[ConstantMembers.FirstBendIndex].Y);
+                        elementPoint[ConstantMembers.SecondBendIndex] = new Point(elementPoint[ConstantMembers.SecondBendIndex].X - decreaseColumnCount, elementPoint[ConstantMembers.SecondBendIndex].Y);
+                        elementPoint[ConstantMembers.ConsumerPointIndex] = new Point(elementPoint[ConstantMembers.ConsumerPointIndex].X - decreaseColumnCount, elementPoint[ConstantMembers.ConsumerPointIndex].Y);
                         s_LinkPathPoints[s_LinkPathPoints.Keys.ElementAt(index)] = elementPoint;
                     }
                 }
@@ -961,13 +961,13 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
                             else
                             {
                                 linkPen.Color = ConstantMembers.LinkColor;
-                                linkPen.Width = 1;
+                                linkPen.Width = ConstantMembers.LinkLineWidth;
 
                                 e.Graphics.DrawLines(linkPen, linkpath);
                                 e.Graphics.DrawPolygon(linkPen, new Point[]{
-                                             new Point(linkpath[3].X - 3, linkpath[3].Y - 2),
-                                             new Point(linkpath[3].X - 3, linkpath[3].Y + 2),
-                                             linkpath[3]});
+                                             new Point(linkpath[ConstantMembers.ConsumerPointIndex].X - 3, linkpath[ConstantMembers.ConsumerPointIndex].Y - 2),
+                                             new Point(linkpath[ConstantMembers.ConsumerPointIndex].X - 3, linkpath[ConstantMembers.ConsumerPointIndex].Y + 2),
+                                             linkpath[ConstantMembers.ConsumerPointIndex]});
                             }
                         }
                     }
@@ -980,13 +980,13 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
                     using (Pen selectedLinkPen = new Pen(brush))
                     {
                         selectedLinkPen.Color = ConstantMembers.SelectedLinkColor;
-                        selectedLinkPen.Width = 2;
+                        selectedLinkPen.Width = ConstantMembers.SelectedLinkLineWidth;
 
                         e.Graphics.DrawLines(selectedLinkPen, selectedLinkPath);
                         e.Graphics.DrawPolygon(selectedLinkPen, new Point[]{
-                                             new Point(selectedLinkPath[3].X - 3, selectedLinkPath[3].Y - 2),
-                                             new Point(selectedLinkPath[3].X - 3, selectedLinkPath[3].Y + 2),
-                                             selectedLinkPath[3]});
+                                             new Point(selectedLinkPath[ConstantMembers.ConsumerPointIndex].X - 3, selectedLinkPath[ConstantMembers.ConsumerPointIndex].Y - 2),
+                                             new Point(selectedLinkPath[ConstantMembers.ConsumerPointIndex].X - 3, selectedLinkPath[ConstantMembers.ConsumerPointIndex].Y + 2),
+                                             selectedLinkPath[ConstantMembers.ConsumerPointIndex]});
                     }
                 }
             }
@@ -1018,9 +1018,9 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
                             else
                             {
                                 linkPen.Color = ConstantMembers.LinkColor;
-                                linkPen.Width = 1;
-                                e.Graphics.DrawLine(linkPen, new Point(linkNameLocation, linkpath[0].Y),
-                                                             new Point(ConstantMembers.ProviderConsumerXSpan, linkpath[0].Y));
+                                linkPen.Width = ConstantMembers.LinkLineWidth;
+                                e.Graphics.DrawLine(linkPen, new Point(linkNameLocation, linkpath[ConstantMembers.ProviderPointIndex].Y),
+                                                             new Point(ConstantMembers.ProviderConsumerXSpan, linkpath[ConstantMembers.ProviderPointIndex].Y));
                             }
                         }
                     }
@@ -1033,9 +1033,9 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
                     using (Pen selectedLinkPen = new Pen(brush))
                     {
                         selectedLinkPen.Color = ConstantMembers.SelectedLinkColor;
-                        selectedLinkPen.Width = 2;
-                        e.Graphics.DrawLine(selectedLinkPen, new Point(linkNameLocation, selectedLinkPath[0].Y),
-                                                             new Point(ConstantMembers.ProviderConsumerXSpan, selectedLinkPath[0].Y));
+                        selectedLinkPen.Width = ConstantMembers.SelectedLinkLineWidth;
+                        e.Graphics.DrawLine(selectedLinkPen, new Point(linkNameLocation, selectedLinkPath[ConstantMembers.ProviderPointIndex].Y),
+                                                             new Point(ConstantMembers.ProviderConsumerXSpan, selectedLinkPath[ConstantMembers.ProviderPointIndex].Y));
                     }
                 }
             }

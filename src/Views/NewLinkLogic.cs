@@ -220,7 +220,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
         {
             if (selectedConsumer.Count == m_ConsumerObjectCount)
             {
-                IObjectTypeInfo consumerObjectTypeInfo = projectCoreObject.Context.Meta.GetObjectType(selectedConsumer[0]);
+                IObjectTypeInfo consumerObjectTypeInfo = projectCoreObject.Context.Meta.GetObjectType(selectedConsumer[m_ProviderConsumerConfigObjectPosition]);
                 ICoreObject consumerCoreObject = linkCoreObject.Context.CreateInstance(consumerObjectTypeInfo, linkCoreObject);
                 return consumerCoreObject;
             }
@@ -239,7 +239,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
         {
             if (selectedProvider.Count == m_ProviderObjectCount)
             {
-                IObjectTypeInfo providerObjectTypeInfo = projectCoreObject.Context.Meta.GetObjectType(selectedProvider[0]);
+                IObjectTypeInfo providerObjectTypeInfo = projectCoreObject.Context.Meta.GetObjectType(selectedProvider[m_ProviderConsumerConfigObjectPosition]);
                 ICoreObject providerCoreObject = linkCoreObject.Context.CreateInstance(providerObjectTypeInfo, linkCoreObject);
                 return providerCoreObject;
             }
