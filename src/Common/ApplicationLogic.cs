@@ -301,7 +301,6 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
                 {
                     ICoreObject providerConnection = (corObject.GetAttributeSet(typeof(Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.ISettingsData), false) as Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.ISettingsData).ProviderConnectionType;
                     ICoreObject consumerConnection = (corObject.GetAttributeSet(typeof(Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.ISettingsData), false) as Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.ISettingsData).ConsumerConnectionType;
-                    IViewFrame viewFrameMappingOptions = null;
                     IViewFrame viewFrameMappingConnections = null;
                     IViewFrame viewFrameMappingOptionsConnections = null;
 
@@ -315,7 +314,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
                         settingsContainer[typeof(Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.IConnectionName).FullName + ".ConnectionName"].PropertyValue = (connections[0].GetAttributeSet(typeof(ICoreAttributes), false) as ICoreAttributes).Name;
                     }
 
-                    viewFrameMappingOptions = (IViewFrame)editorFrameGroup.Show(Constants.ConnectionMappingOptionsId, corObject);
+                    editorFrameGroup.Show(Constants.ConnectionMappingOptionsId, corObject);
 
                     //Code Review CID 485173
                     viewFrameMappingConnections = (IViewFrame)editorFrameGroup.Show(Constants.ConnectionsViewID, corObject);
@@ -343,9 +342,9 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
                         {
                             IPropertyAdapter tempNameProperty = settingsContainer[typeof(Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.IConnectionName).FullName + ".ConnectionName"];
                             IPropertyAdapter tempConnInEditProperty = settingsContainer[typeof(Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.ISettingsData).FullName + ".ConnectionInEdit"];
-                            string tempFlag = (connections[0].GetAttributeSet(typeof(ICoreAttributes), false) as ICoreAttributes).Name;
-                            tempConnInEditProperty.PropertyValue = tempFlag;
-                            tempNameProperty.PropertyValue = tempFlag;
+                            string firstConnectionName = (connections[0].GetAttributeSet(typeof(ICoreAttributes), false) as ICoreAttributes).Name;
+                            tempConnInEditProperty.PropertyValue = firstConnectionName;
+                            tempNameProperty.PropertyValue = firstConnectionName;
                         }
                     }
 
@@ -402,9 +401,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
                 if (projectManager != null && projectManager.CurrentProject != null && projectManager.CurrentProject.ProjectContext != null)
                 {
                     ICoreObject envRootObject = projectManager.CurrentProject.ProjectContext.EnvironmentRootObject;
-                    ICoreObjectCollection links = null;
-
-                    links = envRootObject.GetLinkedObjects("Siemens.Automation.ObjectFrame.CoreDataContainer.LinkToProject", GetLinkedObjectsFlags.ReadOnly | GetLinkedObjectsFlags.LoadRecursive | GetLinkedObjectsFlags.LoadData);
+                    ICoreObjectCollection links = envRootObject.GetLinkedObjects("Siemens.Automation.ObjectFrame.CoreDataContainer.LinkToProject", GetLinkedObjectsFlags.ReadOnly | GetLinkedObjectsFlags.LoadRecursive | GetLinkedObjectsFlags.LoadData);
 
                     if (links != null)
                     {
@@ -451,11 +448,9 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
         {
             if (connection != null && connection.GetAttributeSet(typeof(ICoreAttributes), false) != null)
             {                
-                MessageResult msgResult = null;
-
                 string connectionName = (connection.GetAttributeSet(typeof(ICoreAttributes), false) as ICoreAttributes).Name;
 
-                msgResult = MessageBox.Show(string.Format(CultureInfo.CreateSpecificCulture("en-US"),Resources.Message_DeleteConnection_ConfirmationTextResX,connectionName),
+                MessageResult msgResult = MessageBox.Show(string.Format(CultureInfo.CreateSpecificCulture("en-US"),Resources.Message_DeleteConnection_ConfirmationTextResX,connectionName),
                                                 string.Empty,
                                                 Resources.Message_DialogHeader_ConfirmationResX,
                                                 MessageBoxButtons.YesNo,
@@ -541,9 +536,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
             if (command != null &&
                 command.CommandObjects != null && command.CommandObjects.Count > 0)
             {
-                ICoreObject corObject = null;
-                corObject = command.CommandObjects[0] as ICoreObject;
-                return corObject;
+                return command.CommandObjects[0] as ICoreObject;
             }
             return null;
         }
@@ -563,7 +556,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
                     command.Arguments = parentCommand.Arguments;
                     command.ContextObject = parentCommand.ContextObject;
                     command.WorkingContext = parentCommand.WorkingContext;
-                    ICommand executedCommand = commandProcessor.Execute(command);
+                    commandProcessor.Execute(command);
                 }
             }
         }
@@ -819,7 +812,6 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
             if (settingsCoreObj != null && settingsCoreObj.GetAttributeSet(typeof(Welrator.Hmi.WinCCIDB.CommonControls.ModelData.ISettingsData), false) != null)
             {
                 Welrator.Hmi.WinCCIDB.CommonControls.ModelData.ISettingsData settingsData = settingsCoreObj.GetAttributeSet(typeof(Welrator.Hmi.WinCCIDB.CommonControls.ModelData.ISettingsData), false) as Welrator.Hmi.WinCCIDB.CommonControls.ModelData.ISettingsData;
-                string connectionInEdit = settingsData.ConnectionInEdit;
                 //First checking the WHERE IN for "Settings" CoreObject, then "ToConsumerConnectionObject" seperately.
                 ICoreObjectCollection connectionlist = CommonHelper.SingletonInstance.ConnectionsFromSettings(settingsCoreObj);
                 foreach (ICoreObject item in connectionlist)

@@ -228,7 +228,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Utilities
                         connectionList = corObj.GetLinkedObjects("Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.ConnectionListData.Connection", GetLinkedObjectsFlags._ContainmentOrLink);
                         if (null != connectionList)
                         {
-                                return ((ICollection)connectionList).Count > 0;
+                                return connectionList.Count > 0;
                         }
                 }
             }
@@ -288,7 +288,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Utilities
             {
                 if (GraphicalLinksViewStarter.GraphicalViewFrame.CanActivate)
                 {
-                    ((IFrame)GraphicalLinksViewStarter.GraphicalViewFrame).Activate(true);
+                    GraphicalLinksViewStarter.GraphicalViewFrame.Activate(true);
                     if (null != projectManagerInstance &&
                         null != projectManagerInstance.CurrentProject &&
                         null != projectManagerInstance.CurrentProject.ProjectContext &&

@@ -161,7 +161,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Utilities
                         copyParams.Add(srcSettingsToProviderConsumerLink, new string[] { SettingsLinkName });
                         copyParams.PreferredCopyStrategy = CopyStrategy.StandardCopy;
 
-                        ICoreObject[] copiedObjects = m_DestLinkCoreInstance.Context.CopyObjects(copyParams);
+                        m_DestLinkCoreInstance.Context.CopyObjects(copyParams);
                      }
                   }
                   else

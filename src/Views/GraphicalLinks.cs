@@ -943,7 +943,6 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
         /// <param name="e">PaintEventArgs</param>
         private void LinkPathElement_Paint(object sender, PaintEventArgs e)
         {
-            UIElement element = sender as UIElement;
             Point[] selectedLinkPath = null;
             foreach (TextBoxElement linkName in s_LinkPathPoints.Keys)
             {
@@ -999,7 +998,6 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
         /// <param name="e">PaintEventArgs</param>
         private void LinkNamesHostElement_Paint(object sender, PaintEventArgs e)
         {
-            UIElement element = sender as UIElement;
             Point[] selectedLinkPath = null;
             int linkNameLocation = ConstantMembers.ProviderConsumerXSpan - 12;
             foreach (TextBoxElement linkName in s_LinkPathPoints.Keys)

@@ -115,7 +115,6 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
                 }
 
                 XmlDocument rtConfigDoc = new XmlDocument();
-                rtConfigDoc = new XmlDocument();
                 rtConfigDoc.XmlResolver = null;
                 rtConfigDoc.Load(filePath);
 
