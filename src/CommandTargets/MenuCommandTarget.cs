@@ -33,7 +33,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommandTargets
                 throw new ArgumentNullException("command");
             }
 
-            bool ISresponsible = false;
+            bool isResponsible = false;
 
 
             switch (command.CommandID)
@@ -94,11 +94,11 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommandTargets
 
                 case Commands.CommandID.Application_EditObject:
 
-                    ISresponsible = true;
+                    isResponsible = true;
                 break;
                 #endregion
             }
-            return ISresponsible;
+            return isResponsible;
         }
 
 
@@ -195,9 +195,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommandTargets
                 case Commands.CommandID.ConfigurationMenu_DeleteConnection:
                     try
                     {
-                        ICoreObject settingsCoreObj = null;
-
-                        settingsCoreObj = ApplicationHelper.SingletonInstance.ActiveSettingsEditorCoreObject(WorkingContext, command);
+                        ICoreObject settingsCoreObj = ApplicationHelper.SingletonInstance.ActiveSettingsEditorCoreObject(WorkingContext, command);
 
                         if (settingsCoreObj != null && settingsCoreObj.GetAttributeSet(typeof(ISettingsData), false) != null)
                         {
