@@ -138,17 +138,15 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
         /// <param name="e">paint event</param>
         protected override void OnPaint(PaintEventArgs e)
         {
-            UIElement container = this;
-
             using (SolidBrush fillBrush = new SolidBrush(SystemColors.Control))
             {
                 fillBrush.Color = Color.FromArgb(174, 174, 174);
-                e.Graphics.FillRectangle(fillBrush, container.ClientRectangle);
+                e.Graphics.FillRectangle(fillBrush, ClientRectangle);
 
                 e.Graphics.DrawString(m_Resources.GetString(m_ResourceId),
                     new Font(FontFamily.GenericSerif, 12f),
                     Brushes.White,
-                    container.DisplayRectangle);
+                    DisplayRectangle);
 
                 if (m_Icon != null)
                 {
@@ -159,13 +157,13 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
                 e.Graphics.DrawString(m_Resources.GetString(m_ResourceId),
                     new Font(FontFamily.GenericSerif, 12f),
                     Brushes.White,
-                    container.DisplayRectangle);
+                    DisplayRectangle);
 
                 using (Pen pen = new Pen(fillBrush))
                 {
                     pen.Color = m_BorderColor;
                     pen.Width = 2f;
-                    e.Graphics.DrawRectangle(pen, container.ClientRectangle);
+                    e.Graphics.DrawRectangle(pen, ClientRectangle);
                 }
             }
 

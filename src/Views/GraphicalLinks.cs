@@ -899,12 +899,9 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
         /// <param name="e">EventArgs</param>
         private void GraphicalLinks_DimensionChanged(object sender, EventArgs e)
         {
-            int leftBottom = 0;
-            int rightBottom = 0;
-            int widthRequired = 0;
-            leftBottom = s_ProviderElements.Values.Last().Bottom;
-            rightBottom = s_ConsumerElements.Values.Last().Bottom;
-            widthRequired = s_ConsumerElements.Values.First().Right + ConstantMembers.LinkBandSpan;
+            int leftBottom = s_ProviderElements.Values.Last().Bottom;
+            int rightBottom = s_ConsumerElements.Values.Last().Bottom;
+            int widthRequired = s_ConsumerElements.Values.First().Right + ConstantMembers.LinkBandSpan;
             int containerHeight = (leftBottom > rightBottom ? leftBottom : rightBottom) + ConstantMembers.LinkBandSpan;
             if (m_BlockContainer.Height != (containerHeight + ConstantMembers.LinkBandSpan))
             {
