@@ -156,6 +156,11 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.BusinessLogic
                     this.m_ConnectionInEditAdap.PropertyChanged -= this.ConnectionRename_PropertyChanged;
                 }
 
+                if (this.m_ConnectionRenameAdap != null)
+                {
+                    this.m_ConnectionRenameAdap.PropertyChanged -= this.ConnectionRenameAdap_PropertyChanged;
+                }
+
                 if (this.m_ProviderNameAdap != null)
                 {
                     this.m_ProviderNameAdap.PropertyChanged -= this.SetConnectionName;
@@ -247,6 +252,10 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.BusinessLogic
                         IPropertyContainer propertyContainer = CommonHelper.SingletonInstance.RetrievePropertyContainer(connectionObject);
                         if (propertyContainer != null)
                         {
+                            if (this.m_ConnectionRenameAdap != null)
+                            {
+                                this.m_ConnectionRenameAdap.PropertyChanged -= this.ConnectionRenameAdap_PropertyChanged;
+                            }
                             this.m_ConnectionRenameAdap = propertyContainer["Siemens.Automation.ObjectFrame.ICoreAttributes.Name"];
                             this.m_ConnectionRenameAdap.PropertyChanged += this.ConnectionRenameAdap_PropertyChanged;
                         }
@@ -314,8 +323,8 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.BusinessLogic
                             if (propertyContainer["Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.IConnectionName.ConnectionName"] != null)
                             {
                                 if (m_CoreObject.GetAttributeSet(typeof(IConnectionName), false) != null &&
-                                    (providerCoreObject.GetAttributeSet(typeof(ICoreAttributes), false) is ICoreAttributes) &&
-                                    (consumerCoreObject.GetAttributeSet(typeof(ICoreAttributes), false) is ICoreAttributes))
+                                    providerCoreObject != null && (providerCoreObject.GetAttributeSet(typeof(ICoreAttributes), false) is ICoreAttributes) &&
+                                    consumerCoreObject != null && (consumerCoreObject.GetAttributeSet(typeof(ICoreAttributes), false) is ICoreAttributes))
                                 {
                                     switch (settingsData.TempCustomName)
                                     {

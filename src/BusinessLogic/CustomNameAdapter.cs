@@ -37,11 +37,13 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.BusinessLogic
 
                 if (this.m_DefaultNameAdap != null)
                 {
+                    this.m_DefaultNameAdap.PropertyChanged -= this.DefaultNameAdap_PropertyChanged;
                     this.m_DefaultNameAdap.PropertyChanged += this.DefaultNameAdap_PropertyChanged;
                 }
 
                 if (this.m_CustomNameOptions != null)
                 {
+                    this.m_CustomNameOptions.PropertyChanged -= this.DefaultNameAdap_PropertyChanged;
                     this.m_CustomNameOptions.PropertyChanged += this.DefaultNameAdap_PropertyChanged;
                 }
             }
@@ -53,12 +55,12 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.BusinessLogic
                     this.m_PropertyChanged -= value;
                 }
 
-                if (m_CustomNameOptions != null)
+                if (m_PropertyChanged == null && m_CustomNameOptions != null)
                 {
                     this.m_CustomNameOptions.PropertyChanged -= this.DefaultNameAdap_PropertyChanged;
                 }
 
-                if (this.m_DefaultNameAdap != null)
+                if (m_PropertyChanged == null && this.m_DefaultNameAdap != null)
                 {
                     this.m_DefaultNameAdap.PropertyChanged -= this.DefaultNameAdap_PropertyChanged;
                 }
