@@ -229,11 +229,13 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
                                     connObject.AddLink("Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.ConnectionListData.Connection", connection);
 
                                 }
-                                finally
+                                catch
                                 {
-                                    //Commit
-                                    transaction.Commit();
+                                    transaction.Abort();
+                                    throw;
                                 }
+                                //Commit
+                                transaction.Commit();
 
                                 //Always set the property 'TempCustomNameOptions' to value of "CustomName"
                                 IPropertyContainer settingsContainer = CommonHelper.SingletonInstance.RetrievePropertyContainer(settingsCorObj);
@@ -242,6 +244,10 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
                                     settingsContainer[typeof(Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Settings).FullName + ".TempCustomNameOptions"].PropertyValue = settingsContainer[typeof(Siemens.Welrator.Hmi.WinCCIDB.CommonControls.ModelData.ISettingsData).FullName + ".CustomName"].PropertyValue;
                                 }
                                 NavigateToCoreObject(workingContext, connObject, true, false);
+                            }
+                            else
+                            {
+                                transaction.Abort();
                             }
                         }
                     }
@@ -693,6 +699,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
                     transaction.Abort();
                     throw new IdbcsException("Connection Mapping", es);
                 }
+                transaction.Abort();
             }
             return false;
         }
