@@ -301,7 +301,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommandTargets
 		/// <returns> Returns true if the source and destination link are different </returns>
 		private bool IsDifferentLink(string srcLinkName, string desLinkName)
 		{
-			if (!string.IsNullOrEmpty(srcLinkName) && !string.IsNullOrEmpty(srcLinkName) && srcLinkName != desLinkName)
+			if (!string.IsNullOrEmpty(srcLinkName) && !string.IsNullOrEmpty(desLinkName) && srcLinkName != desLinkName)
 				return true;
 			else
 				return false;

@@ -141,6 +141,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommandTargets
 
 
                 IBrowsable[] sourceBrowsable = ApplicationHelper.SingletonInstance.GetClipboardData(command);
+                m_SrcCoreInstance = null;
                 if (null != sourceBrowsable && null != sourceBrowsable[0])
                 {
                     m_SrcCoreInstance = sourceBrowsable[0] as ICoreObject;

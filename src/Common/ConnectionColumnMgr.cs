@@ -197,7 +197,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
 
             if (string.IsNullOrEmpty(fieldType))
             {
-                throw new ArgumentNullException(fieldType);
+                throw new ArgumentNullException("fieldType");
             }
 
             if ((propertyContainer[fieldType] != null) && (propertyContainer[fieldType].PropertyValue != null))

@@ -139,12 +139,13 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
         protected override void OnPaint(PaintEventArgs e)
         {
             using (SolidBrush fillBrush = new SolidBrush(SystemColors.Control))
+            using (Font font = new Font(FontFamily.GenericSerif, 12f))
             {
                 fillBrush.Color = Color.FromArgb(174, 174, 174);
                 e.Graphics.FillRectangle(fillBrush, ClientRectangle);
 
                 e.Graphics.DrawString(m_Resources.GetString(m_ResourceId),
-                    new Font(FontFamily.GenericSerif, 12f),
+                    font,
                     Brushes.White,
                     DisplayRectangle);
 
@@ -155,7 +156,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Common
 
                 // Draw text again to make the text visible
                 e.Graphics.DrawString(m_Resources.GetString(m_ResourceId),
-                    new Font(FontFamily.GenericSerif, 12f),
+                    font,
                     Brushes.White,
                     DisplayRectangle);
 

@@ -624,7 +624,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
             {
                 foreach (TextBoxElement linkName in s_LinkPathPoints.Keys)
                 {
-                    linkName.MouseClick -= new MouseEventHandler(LinkName_Select);
+                    linkName.GotFocus -= new EventHandler(LinkName_Select);
                     linkName.LostFocus -= new EventHandler(LinkName_Update);
                     linkName.KeyDown -= new KeyEventHandler(LinkName_KeyDown);
                 }

@@ -31,8 +31,12 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.Views
         {
             try
             {
-                ServiceController myService = new ServiceController("IndustrialDataBridge Runtime");
-                if (myService.Status == ServiceControllerStatus.Running)
+                ServiceControllerStatus status;
+                using (ServiceController myService = new ServiceController("IndustrialDataBridge Runtime"))
+                {
+                    status = myService.Status;
+                }
+                if (status == ServiceControllerStatus.Running)
                 {
                     m_RuntimeConfigurationDialog = new DialogWindow();
                     m_RuntimeConfigurationDialog.Text = Resources.MenuBar_RuntimeMenu_RuntimeConfigurationResX;

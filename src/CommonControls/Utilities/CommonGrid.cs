@@ -99,7 +99,7 @@ namespace Siemens.Welrator.Hmi.WinCCIDB.CommonControls.Utilities
                     }
 
                     DefaultAdapter adapter = new DefaultAdapter { PropertyName = name };
-                    adapter.PropertyValue = m_Row[name] as string;
+                    adapter.PropertyValue = m_Row.IsNull(name) ? null : Convert.ToString(m_Row[name], m_Row.Table.Locale);
                     return adapter;
                 }
             }
